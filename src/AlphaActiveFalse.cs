@@ -1,0 +1,21 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class AlphaActiveFalse : MonoBehaviour {
+
+    Image sr;
+
+	void Start () {
+        sr = GetComponent<Image>();
+	}
+	
+	/// <summary>
+	/// Deactivates only when alpha is exactly 0, such as at the end of a fade animation.
+	/// </summary>
+	void Update () {
+	    if (sr.color.a == 0)
+        {
+            gameObject.SetActive(false);
+        }
+	}
+}

@@ -1,0 +1,150 @@
+using UnityEngine;
+
+
+/// <summary>
+/// All level progress is stored as one JSON Arena under a single PlayerPrefs key, and every read
+/// parses it again.
+/// </summary>
+public class LevelDataManager : MonoBehaviour {
+
+    public static LevelDataManager current;
+    private const string nameS = "DarkCastle";
+    [HideInInspector]
+    public string nameOfArenaForDataStore = nameS;
+
+    
+    void Awake(){
+        current = this;
+        // A missing key returns the null default, which triggers first-time creation of 30 empty
+        // level records.
+        string jsonString = PlayerPrefs.GetString(nameS, null);
+        
+		if (jsonString == null) {
+		
+			CreateAndInitAllData ();
+		
+		}
+    }
+    /// <summary>
+    /// Must match the 30 records created in CreateAndInitAllData.
+    /// </summary>
+    public int GetNumOfLeveles() {
+        return 30;
+    }
+    void Start () {
+    }
+
+    public bool IsChestBought(int LevelNum){
+        Arena arena1;
+        string json = PlayerPrefs.GetString(nameS, null);
+        arena1 = JsonUtility.FromJson<Arena>(json);
+        if (arena1.levels[LevelNum - 1].IsChestBought)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    public void BuyChest(int LevelNum) {
+        Arena arena1;
+        string json = PlayerPrefs.GetString(nameS, null);
+        arena1 = JsonUtility.FromJson<Arena>(json);
+        arena1.levels[LevelNum - 1].IsChestBought = true;
+        json = JsonUtility.ToJson(arena1);
+        PlayerPrefs.SetString(nameS, json);
+        PlayerPrefs.Save();
+    }
+    /// <summary>
+    /// LevelNum is 1-based and ChestID must be 0 or 1, because each level holds two chest flags.
+    /// </summary>
+    public void ChestFound(int LevelNum, int ChestID)
+    {
+        Arena arena1;
+        arena1 = GetArena(LevelNum);
+        arena1.levels[LevelNum - 1].chest_id[ChestID] = true;
+        string json = JsonUtility.ToJson(arena1);
+        PlayerPrefs.SetString(nameS, json);
+        PlayerPrefs.Save();
+    }
+
+    public bool IsChestFound(int LevelNum, int ChestID)
+    {
+        Arena arena1;
+        string json = PlayerPrefs.GetString(nameS, null);
+        arena1 = JsonUtility.FromJson<Arena>(json);
+        if (GetLevel(LevelNum).chest_id[ChestID])
+        {
+            return true;
+        }
+        return false;
+    }
+
+
+    private Arena GetArena(int numOfLevel){
+        
+        Arena arena1;
+        string json = PlayerPrefs.GetString(nameS, null);
+        arena1 = JsonUtility.FromJson<Arena>(json);
+        return arena1;
+    }
+
+    /// <summary>
+    /// Returns a freshly parsed copy, so edits to the result are not saved.
+    /// </summary>
+    public LevelStats GetLevel(int numOfLevel){
+        Arena arena1;
+        
+        string json = PlayerPrefs.GetString(nameS, null);
+        arena1 = JsonUtility.FromJson<Arena>(json);
+        return arena1.levels[numOfLevel - 1];
+    }
+
+    public void MarkLevelAsFinished(int LevelNum){
+        Arena arena1;
+        string json = PlayerPrefs.GetString(nameS, null);
+        arena1 = JsonUtility.FromJson<Arena>(json);
+        arena1.levels[LevelNum - 1].IsLevelFinished = true;
+        json = JsonUtility.ToJson(arena1);
+        PlayerPrefs.SetString(nameS, json);
+        PlayerPrefs.Save();
+    }
+    public bool IsLevelFinishedBefore(int LevelNum){
+        Arena arena1;
+        string json = PlayerPrefs.GetString(nameS, null);
+        arena1 = JsonUtility.FromJson<Arena>(json);
+        return arena1.levels[LevelNum - 1].IsLevelFinished;
+    }
+
+    private void CreateAndInitAllData(){
+        Arena arena1;
+        string json = PlayerPrefs.GetString(nameS, null);
+        arena1 = JsonUtility.FromJson<Arena>(json);
+        // Any parsed value is discarded and replaced by a blank 30-level arena.
+        arena1 = new Arena();
+        arena1.levels = new LevelStats[30];
+        for (int i = 0; i < arena1.levels.Length; i++)
+        {
+            arena1.levels[i] = new LevelStats();
+            arena1.levels[i].chest_id = new bool[2];
+            
+        }
+        json = JsonUtility.ToJson(arena1);
+        PlayerPrefs.SetString(nameS, json);
+        PlayerPrefs.Save();
+    }
+}
+
+[System.Serializable]
+public class LevelStats
+{
+    public bool IsLevelFinished;
+    public bool IsChestBought;
+    public bool[] chest_id;
+    
+}
+
+[System.Serializable]
+public class Arena
+{
+    public LevelStats[] levels;
+}
