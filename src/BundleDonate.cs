@@ -120,7 +120,7 @@ public class BundleDonate : MonoBehaviour
     }
     public void BuyNonConsumable(int id)
     {
-        purch.BuyNonConsumable(0);
+        purch.BuyNonConsumable(id);
     }
     public void CloseLabelDonate()
     {

@@ -186,11 +186,9 @@ public class DailyBonus : MonoBehaviour {
 		DateTime newDate = DateTime.Now;
 		TimeSpan different = newDate.Subtract (oldDate);
 	
-		// TimeSpan.Hours is only the hours component (0 to 23), so a gap of exactly one day or
-		// more has Hours 0 and the claim button stays hidden.
-		if (different.Hours >= 1) {
+		if (different.TotalHours >= 1) {
 			claim.SetActive (true);
-		} else if (different.Hours < 1) {
+		} else if (different.TotalHours < 1) {
 			claim.SetActive (false);
 		}
 	}

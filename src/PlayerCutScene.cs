@@ -63,7 +63,7 @@ public class PlayerCutScene : MonoBehaviour {
   public static PlayerCutScene current;
   private Animator animator;
   private Transform mypos;
-  void Start() {
+  protected virtual void Start() {
     // The most recently started instance becomes the static.
     current = this;
     // The wait is built once here, so changing pauseBetweenDeath after Start does not change the
@@ -89,7 +89,7 @@ public class PlayerCutScene : MonoBehaviour {
   /// Nothing moves until the first mouse press sets isStarted, but the animation triggers below are
   /// still evaluated every frame.
   /// </summary>
-  void Update() {
+  protected virtual void Update() {
     if (isStarted) {
       CalculateVelocity();
       HandleWallSliding();

@@ -34,8 +34,6 @@ public class RestorePurchase:MonoBehaviour{
 	void CheckAvailablePurchases(){
 		int tempChecked=SPlayerPrefs.GetInt("adChecked",0);
 		int tempFullChecked=SPlayerPrefs.GetInt("fullChecked",0);
-		// Ads-only restore is checked only when the bundle branch is skipped, i.e. a bundle is
-		// bought or already restored.
 		if(SPlayerPrefs.GetInt("IsAllPackBought",0)==0 && tempFullChecked==0){
 			if(PurchaseManager.CheckBuyState("bundle2")){
 				isFull=true;
@@ -49,7 +47,8 @@ public class RestorePurchase:MonoBehaviour{
 				image.enabled=true;
 				text.enabled=true;
 			}
-		}else if(SPlayerPrefs.GetInt("IsAdsRemoved",0)==0 && tempChecked==0 && PurchaseManager.CheckBuyState("onlyads2")){
+		}
+		if(SPlayerPrefs.GetInt("IsAdsRemoved",0)==0 && tempChecked==0 && PurchaseManager.CheckBuyState("onlyads2")){
 			isAds=true;
 			button.enabled=true;
 			image.enabled=true;

@@ -41,8 +41,7 @@ public class ReviveContoller : MonoBehaviour {
     }
 
     public void Pay(){
-		// Requires strictly more spells than the price, so a balance of exactly 20 cannot pay.
-		if(Preferences.GetSpells() > price){
+		if(Preferences.GetSpells() >= price){
             Preferences.AddSpell(- price);
             Next();
 		}

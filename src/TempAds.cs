@@ -14,5 +14,6 @@ public class TempAds:MonoBehaviour{
 		Debug.Log("INITIALIZED");
 	}
 	public void ShowAds(){
+		Ads.RewardedAd.Show(_=>{});
 	}
 }

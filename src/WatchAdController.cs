@@ -35,6 +35,7 @@ public class WatchAdController : MonoBehaviour {
 
     public void WatchAd()
     {
+        Ads.RewardedAd.Show(getReward);
     }
 
     void getReward(bool isFinished)

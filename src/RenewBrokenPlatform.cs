@@ -1,0 +1,27 @@
+using UnityEngine;
+
+/// <summary>
+/// Brings the level's breakable platforms back when the player revives at a checkpoint.
+/// </summary>
+public class RenewBrokenPlatform : MonoBehaviour {
+
+    /// <summary>
+    /// The breakable platforms of the level, set in the Inspector. A broken one is inactive.
+    /// </summary>
+    public GameObject[] platforms;
+
+    public static RenewBrokenPlatform current;
+
+    void Awake()
+    {
+        current = this;
+    }
+
+    public void RenewPlatforms()
+    {
+        foreach (GameObject platform in platforms)
+        {
+            platform.SetActive(true);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using Ads;
+using Assets.SimpleAndroidNotifications;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine, an empty save in a temporary file and fresh
+/// outside services.</summary>
+public abstract class GameTest {
+	protected GameTest() {
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "playerprefs-tests.json"));
+		Engine.Reset();
+		PlayerPrefs.DeleteAll();
+		Store.Paid.Clear();
+		Store.Prices.Clear();
+		RewardedAd.WatchedToEnd = false;
+		NotificationManager.Scheduled.Clear();
+		AppMetrica.Instance.Events.Clear();
+		Time.timeScale = 1;
+	}
+
+	/// <summary>Builds a scene's objects the way a scene load does and runs its first frame.</summary>
+	protected static void Load(Action build) {
+		Engine.Build(build);
+		Engine.Frame();
+	}
+}
