@@ -14,7 +14,7 @@ public static class ObjectPool {
 			pools [prefab] = pool = new List<GameObject> ();
 		GameObject obj = pool.Find (o => o && !o.activeSelf);
 		if (obj == null) {
-			obj = (GameObject)Object.Instantiate (prefab, position, rotation);
+			obj = Object.Instantiate (prefab, position, rotation);
 			pool.Add (obj);
 		}
 		obj.transform.position = position;

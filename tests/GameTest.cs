@@ -1,9 +1,11 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Ads;
 using Assets.SimpleAndroidNotifications;
 using UnityEngine;
 using UnityEngine.Purchasing;
+using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,7 +22,10 @@ public abstract class GameTest {
 		RewardedAd.WatchedToEnd = false;
 		NotificationManager.Scheduled.Clear();
 		AppMetrica.Instance.Events.Clear();
-		Time.timeScale = 1;
+		RewardedAd.Shown = 0;
+		CrossPlatformInputManager.UnRegisterVirtualAxis("Horizontal");
+		// BundleDonate subscribes each time it starts and never unsubscribes: earlier tests' handlers go.
+		typeof(PurchaseManager).GetField("OnPurchaseNonConsumable", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	/// <summary>Builds a scene's objects the way a scene load does and runs its first frame.</summary>
