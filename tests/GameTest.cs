@@ -14,7 +14,7 @@ using Xunit;
 /// outside services.</summary>
 public abstract class GameTest {
 	protected GameTest() {
-		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "playerprefs-tests.json"));
+		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", Path.Combine(Path.GetTempPath(), "playerprefs-tests-" + Environment.ProcessId + ".json"));
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
 		Store.Paid.Clear();

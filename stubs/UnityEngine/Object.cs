@@ -22,7 +22,15 @@ public class Object {
 	string objectName = "";
 	public virtual string name { get { return objectName; } set { objectName = value; } }
 
-	public static implicit operator bool(Object o) { return o != null && !o.destroyed; }
+	public static implicit operator bool(Object o) { return (object)o != null && !o.destroyed; }
+	/// <summary>As in Unity, a destroyed object equals null.</summary>
+	public static bool operator ==(Object a, Object b) {
+		if (!a || !b) return !a && !b;
+		return ReferenceEquals(a, b);
+	}
+	public static bool operator !=(Object a, Object b) { return !(a == b); }
+	public override bool Equals(object o) { return ReferenceEquals(this, o); }
+	public override int GetHashCode() { return base.GetHashCode(); }
 
 	public static void Destroy(Object obj) { Destroy(obj, 0f); }
 	public static void Destroy(Object obj, float t) {
