@@ -5,11 +5,6 @@ using UnityEngine.UI;
 using Xunit;
 
 public class MenuTests : GameTest {
-	public MenuTests() {
-		// The menu music keeps its instance in a static across scenes, as the game does; a new test is a new app.
-		typeof(MusicGlobalManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-	}
-
 	/// <summary>Menu with its music, a settings panel (closed), a translated title and a button with its click sound.</summary>
 	static SettingsController Menu(out Text title, out Button tap) {
 		SettingsController settings = null;
