@@ -36,10 +36,10 @@ public class CutSceneControllerThird1 : MonoBehaviour
     // The door opens before the last fade begins.
     Door.GetComponent<Animator>().SetTrigger("open");
 
-    StartCoroutine(blackScreen.GetComponent<UIVisibilityController>().MakeInvisible((u) => firstVisibility(u)));
+    StartCoroutine(blackScreen.GetComponent<UIVisibilityController>().MakeVisible((u) => firstVisibility(u)));
   }
   public void Skip() {
-    StartCoroutine(blackScreen.GetComponent<UIVisibilityController>().MakeInvisible((u) => firstVisibility(u)));
+    StartCoroutine(blackScreen.GetComponent<UIVisibilityController>().MakeVisible((u) => firstVisibility(u)));
   }
 
   private void firstVisibility(bool e) {
