@@ -121,6 +121,24 @@ public class StoryTests : GameTest {
 	}
 
 	[Fact]
+	public void ThirdCutSceneSkipFadesToBlackBeforeItSavesAndLoads() {
+		CutSceneControllerThird1 scene = null;
+		Load(() => {
+			scene = Add<CutSceneControllerThird1>("CutScene");
+			scene.blackScreen = Fader();
+			scene.firstDialog = Dialogue(1).gameObject;
+			scene.Hero = Add<Animator>("Hero").gameObject;
+		});
+		var black = scene.blackScreen.GetComponent<Image>();
+		Engine.Run(2.6f);
+		scene.Skip();
+		Engine.Run(1);
+		Assert.Equal("", Scene());
+		Engine.Run(2);
+		Assert.Equal((1f, 1, "LoadingScreen"), (Mathf.Clamp01(black.color.a), PlayerPrefs.GetInt("cutscene3"), Scene()));
+	}
+
+	[Fact]
 	public void ItemCutSceneKeepsTheItemAtOnceShowsItAfterTalkAndClosesToLoading() {
 		CutSceneSecondController1 found = null;
 		LevelItemFind items = null;
