@@ -335,7 +335,7 @@ public class LevelController : MonoBehaviour {
         }
 		// Checkpoint revives are capped: after three, IsFirstDeath reaches 3 and the "OnRevive"
 		// branch runs instead.
-		if (lastCheckpoint && IsFirstDeath<3 && lastCheckpoint!=null) {
+		else if (lastCheckpoint && IsFirstDeath<3 && lastCheckpoint!=null) {
 			lifes = new SecureInt (maxHp);
 			restoreLifes ();
 			RenewBrokenPlatform.current.RenewPlatforms ();

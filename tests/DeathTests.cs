@@ -108,6 +108,17 @@ public class DeathTests : LevelTest {
 	}
 
 	[Fact]
+	public void WaterDeathWithoutACheckpointOnlyReloadsTheLevel() {
+		ReviveContoller revive = null;
+		Play(() => revive = ReviveScreen());
+		lc.OnHeroDeathInWater();
+		Assert.False(revive.GUI.activeSelf);
+		Assert.Equal(1, Time.timeScale);
+		Engine.Frame();
+		Assert.Null(Object.FindObjectOfType<LevelController>());
+	}
+
+	[Fact]
 	public void PayingTwentySpellsSkipsToTheNextLevelButNineteenAreRefused() {
 		Play(() => ReviveScreen());
 		EventManager.Invoke("OnRevive");

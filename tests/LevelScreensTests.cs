@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -9,11 +8,6 @@ public class LevelScreensTests : LevelTest {
 	AudioSource music;
 	ShopActivivities shop;
 	FinishGUIController finish;
-
-	public LevelScreensTests() {
-		// The level music keeps itself across scenes in a static; an earlier test's copy is gone.
-		typeof(MusicLevelManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-	}
 
 	/// <summary>The pause screen (hidden) and the level music.</summary>
 	void Pause() {
