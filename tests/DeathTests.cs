@@ -175,8 +175,8 @@ public class DeathTests : LevelTest {
 			rail = Scenes.Add<TimedRail>("Rail");
 			rail.interpolation = 0.7f;
 			focus = Scenes.Pickup<Trigger>(2, 0.5f);
-			Set(Scenes.Pickup<KillZoneResetRail>(6, 0.5f), "m_Rail", rail);
-			Set(Scenes.Pickup<KillZoneResetTrigger>(6, 0.5f), "m_Trigger", focus);
+			Scenes.Pickup<KillZoneResetRail>(6, 0.5f).Set("m_Rail", rail);
+			Scenes.Pickup<KillZoneResetTrigger>(6, 0.5f).Set("m_Trigger", focus);
 		});
 		Press();
 		Engine.Run(0.5f);

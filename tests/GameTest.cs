@@ -10,6 +10,14 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+public static class Inspector {
+	/// <summary>Sets a field as the Inspector does, private ones included.</summary>
+	public static T Set<T>(this T o, string field, object value) {
+		typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
+		return o;
+	}
+}
+
 /// <summary>Each test starts from a fresh engine, an empty save in a temporary file and fresh
 /// outside services.</summary>
 public abstract class GameTest {

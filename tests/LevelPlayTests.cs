@@ -38,17 +38,12 @@ public abstract class LevelTest : GameTest {
 	protected Button ClickButton() {
 		var button = Scenes.Add<Button>("ClickButton");
 		button.onClick.AddListener(level.buttons.GlobalClick);
-		Set(Scenes.Add<GlobalClick>("GlobalClick"), "Global_Click", button.gameObject);
+		Scenes.Add<GlobalClick>("GlobalClick").Set("Global_Click", button.gameObject);
 		return button;
 	}
 
 	protected static InjureIDOfEnemy Enemy(float x, string tag = "Enemy") {
 		return Scenes.Pickup<InjureIDOfEnemy>(x, 0.5f, tag);
-	}
-
-	/// <summary>Sets a private Inspector field.</summary>
-	protected static void Set(object target, string field, object value) {
-		target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
 	}
 
 	/// <summary>Saves an upgrade level for power `index` (the level's power count).</summary>

@@ -24,10 +24,6 @@ public class PurchaseTests : GameTest {
 		Engine.Run(0.04f);
 	}
 
-	static void Inspector(object target, string field, object value) {
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
 	/// <summary>The store, the donate button and the closed donate label with its three bundles.</summary>
 	void Shop() {
 		purchases = Scenes.Add<PurchaseManager>("Purchases");
@@ -36,7 +32,7 @@ public class PurchaseTests : GameTest {
 		donate.gameObject.AddComponent<Image>();
 		donate.ButtonBundle = donate.gameObject;
 		shop = Scenes.Add<BundleDonate>("DonateLabel");
-		Inspector(shop, "purch", purchases);
+		shop.Set("purch", purchases);
 		shop.BlackScreen = Scenes.Obj("BlackScreen");
 		shop.LeftBundle = shop.top = shop.holderPic = shop.pic = shop.holderDesc = shop.buy = Scenes.Add<Image>("Bundle", shop.transform);
 		shop.header = shop.text = Scenes.Add<Text>("BundleText", shop.transform);
@@ -142,7 +138,7 @@ public class PurchaseTests : GameTest {
 		restoreButton = restore.gameObject.AddComponent<Button>();
 		restore.gameObject.AddComponent<Image>();
 		Scenes.Add<Text>("RestoreText", restore.transform);
-		Inspector(restore, "purch", purchases);
+		restore.Set("purch", purchases);
 	}
 
 	[Fact]

@@ -9,12 +9,6 @@ using static Scenes;
 
 /// <summary>Scene building shared by the story and tutorial tests.</summary>
 static class StoryScenes {
-	/// <summary>Sets a field as the Inspector does, private ones included.</summary>
-	public static T Set<T>(this T o, string field, object value) {
-		typeof(T).GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(o, value);
-		return o;
-	}
-
 	public static GameObject Hidden(string name) {
 		var go = Obj(name);
 		go.SetActive(false);
