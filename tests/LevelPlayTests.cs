@@ -113,7 +113,7 @@ public class LevelPlayTests : LevelTest {
 		Engine.Frame();
 		level.buttons.GlobalClick();
 		float top = 0;
-		for (int i = 0; i < 60; i++) { Engine.Frame(); top = Mathf.Max(top, Y); }
+		for (int i = 0; i < 60; i++) { Engine.Frame(); top = System.Math.Max(top, Y); }
 		Assert.True(top > 7);
 		Assert.Contains("Jump", spring.triggers);
 		Assert.True(spring.GetComponent<AudioSource>().isPlaying);

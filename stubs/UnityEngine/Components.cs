@@ -99,8 +99,7 @@ public struct LayerMask {
 public struct RaycastHit2D {
 	public Collider2D collider;
 	public float distance;
-	public Vector2 point, normal;
-	public Transform transform { get { return collider?.transform; } }
+	public Vector2 normal;
 	public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 }
 
@@ -117,7 +116,7 @@ public static class Physics2D {
 			if (!Slab(origin.x, direction.x, b.min.x, b.max.x, ref enter, ref exit, ref normal, true)
 				|| !Slab(origin.y, direction.y, b.min.y, b.max.y, ref enter, ref exit, ref normal, false)) continue;
 			if (enter < best.distance)
-				best = new RaycastHit2D { collider = box, distance = enter, point = origin + direction * enter, normal = normal };
+				best = new RaycastHit2D { collider = box, distance = enter, normal = normal };
 		}
 		return best.collider == null ? new RaycastHit2D() : best;
 	}

@@ -75,13 +75,9 @@ public static class PlayerPrefs {
 		return Values.TryGetValue(key, out var v) && v[0] == type ? v.Substring(2) : null;
 	}
 	public static int GetInt(string key, int defaultValue = 0) { var v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v); }
-	public static float GetFloat(string key, float defaultValue = 0f) {
-		var v = Get(key, 'f'); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
-	}
 	public static string GetString(string key) { return GetString(key, ""); }
 	public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
 	public static void SetInt(string key, int value) { Values[key] = "i:" + value; }
-	public static void SetFloat(string key, float value) { Values[key] = "f:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 	public static void SetString(string key, string value) { Values[key] = "s:" + value; }
 	public static bool HasKey(string key) { return Values.ContainsKey(key); }
 	public static void DeleteKey(string key) { Values.Remove(key); }

@@ -41,8 +41,6 @@ public class Object {
 		if (go != null) go.transform.root.gameObject.keep = true;
 	}
 
-	public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null); }
-	public static Object Instantiate(Object original) { return Engine.Clone(original, null, null); }
 	public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
 		return (T)Engine.Clone(original, position, rotation);
 	}
@@ -67,7 +65,6 @@ public class GameObject : Object {
 	public Transform transform { get; private set; }
 	public GameObject gameObject { get { return this; } }
 
-	public GameObject() : this("New Game Object") { }
 	public GameObject(string name) {
 		this.name = name;
 		transform = new Transform();
@@ -143,7 +140,6 @@ public class Behaviour : Component {
 			if (owner != null && owner.activeInHierarchy && awoken) Engine.Message(this, value ? "OnEnable" : "OnDisable", null);
 		}
 	}
-	public bool isActiveAndEnabled { get { return on && owner.activeInHierarchy; } }
 }
 
 public class MonoBehaviour : Behaviour {
@@ -154,13 +150,7 @@ public class MonoBehaviour : Behaviour {
 		co.Step();
 		return co;
 	}
-	public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
 	public void StopAllCoroutines() { foreach (var co in coroutines) co.done = true; coroutines.Clear(); }
-	public void Invoke(string methodName, float time) { StartCoroutine(Later(methodName, time)); }
-	IEnumerator Later(string methodName, float time) {
-		yield return new WaitForSeconds(time);
-		Engine.Message(this, methodName, null);
-	}
 }
 
 public class Transform : Component, IEnumerable {

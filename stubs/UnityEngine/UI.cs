@@ -34,13 +34,13 @@ public class Image : Graphic {
 }
 
 public struct ColorBlock {
-	public Color normalColor, highlightedColor, pressedColor, disabledColor;
+	public Color normalColor, disabledColor;
 }
 
 public class Button : EventSystems.UIBehaviour {
 	public UnityEvent onClick = new UnityEvent();
 	public bool interactable = true;
-	public ColorBlock colors = new ColorBlock { normalColor = Color.white, highlightedColor = Color.white, pressedColor = Color.white, disabledColor = Color.white };
+	public ColorBlock colors = new ColorBlock { normalColor = Color.white, disabledColor = Color.white };
 }
 
 public class Slider : EventSystems.UIBehaviour {

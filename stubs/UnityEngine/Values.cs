@@ -9,10 +9,6 @@ public struct Vector2 : IEquatable<Vector2> {
 	public Vector2(float x, float y) { this.x = x; this.y = y; }
 	public static Vector2 zero { get { return new Vector2(0, 0); } }
 	public static Vector2 one { get { return new Vector2(1, 1); } }
-	public static Vector2 up { get { return new Vector2(0, 1); } }
-	public static Vector2 right { get { return new Vector2(1, 0); } }
-	public static Vector2 left { get { return new Vector2(-1, 0); } }
-	public static Vector2 down { get { return new Vector2(0, -1); } }
 	public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 	public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 	public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
@@ -39,7 +35,6 @@ public struct Vector3 : IEquatable<Vector3> {
 	public Vector3(float x, float y) : this(x, y, 0) { }
 	public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 	public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-	public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 	public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 	public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 	public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
@@ -55,7 +50,6 @@ public struct Vector3 : IEquatable<Vector3> {
 		float m = d.magnitude;
 		return m <= maxDelta || m == 0 ? target : current + d / m * maxDelta;
 	}
-	public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 	public bool Equals(Vector3 o) { return this == o; }
 	public override bool Equals(object o) { return o is Vector3 v && this == v; }
 	public override int GetHashCode() { return HashCode.Combine(x, y, z); }
@@ -111,18 +105,14 @@ public struct Bounds {
 		return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y;
 	}
 	public bool Contains(Vector3 p) { return p.x > min.x && p.x < max.x && p.y > min.y && p.y < max.y; }
-	public void Expand(float amount) { size += new Vector3(amount, amount, amount); }
 }
 
 public static class Mathf {
-	public const float Infinity = float.PositiveInfinity;
 	public static float Abs(float f) { return Math.Abs(f); }
 	public static int Abs(int i) { return Math.Abs(i); }
 	public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 	public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 	public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-	public static float Min(float a, float b) { return Math.Min(a, b); }
-	public static float Max(float a, float b) { return Math.Max(a, b); }
 	public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
 	public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 	public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
