@@ -51,19 +51,19 @@ public class LevelMapTests : GameTest {
 		Load(Scenes.Launch);
 		Progress(l => {
 			l[0].IsLevelFinished = l[1].IsLevelFinished = true;
-			l[0].chest_id = new[] { true, true };
-			l[2].chest_id = new[] { true, true };
+			l[0].chest_id = l[3].chest_id = new[] { true, true };
+			l[2].chest_id = new[] { true, false };
 		});
 		var stages = Map(1, 2, 3, 4);
 		var stats = ShowLevelStatManager.current;
 		Assert.Equal(3, stats.chosenLevel);
 		Assert.Equal("3", stats.LevelNum.text);
-		Assert.True(stats.firstChest.enabled && stats.secondChest.enabled);
+		Assert.True(stats.firstChest.enabled && !stats.secondChest.enabled);
 		Assert.Same(stages[2].goldSprite, stages[2].GetComponent<Image>().sprite);
 		Assert.False(stages[3].GetComponent<Button>().enabled);
 		Assert.Same(stages[3].closedSprite, stages[3].GetComponent<Image>().sprite);
 		Assert.True(stages[0].Stamp.activeSelf);
-		Assert.False(stages[2].Stamp.activeSelf);
+		Assert.False(stages[3].Stamp.activeSelf);
 
 		stats.PlayLevel();
 		Ui.FadeOut();
@@ -148,22 +148,31 @@ public class LevelMapTests : GameTest {
 	[Fact]
 	public void ControlsPopupPausesUntilDontShowAgainAndTheLevelShowsTheChosenScheme() {
 		ControllsPopup popup = null;
-		Load(() => popup = Ui.Wire(Scenes.Add<ControllsPopup>("Popup")));
+		Image tick = null;
+		Load(() => {
+			popup = Ui.Wire(Scenes.Add<ControllsPopup>("Popup"));
+			(tick = Ui.Get<Image>(popup, "Approve")).enabled = false;
+		});
 		var gui = Ui.Get<GameObject>(popup, "GUI");
 		popup.OpenSettings();
-		Assert.Equal(0, Time.timeScale);
-		Assert.True(gui.activeSelf);
 		popup.ChangeControlls(0);
+		popup.DontShowAgain();
+		popup.DontShowAgain();
+		popup.CloseSettings();
+		popup.OpenSettings();
+		Assert.Equal(0, Time.timeScale);
+		Assert.True(gui.activeSelf && !tick.enabled);
 		popup.DontShowAgain();
 		popup.CloseSettings();
 		popup.OpenSettings();
 		Assert.Equal(1, Time.timeScale);
 		Assert.False(gui.activeSelf);
-		Assert.True(Ui.Get<Image>(popup, "Approve").enabled);
+		Assert.True(tick.enabled);
 
 		ControllsController controls = null;
-		Load(() => controls = Ui.Wire(Scenes.Add<ControllsController>("Controls")));
-		Assert.True(Ui.Get<GameObject>(controls, "reverse").activeSelf);
-		Assert.False(Ui.Get<GameObject>(controls, "leftArrow").activeSelf || Ui.Get<GameObject>(controls, "joystick").activeSelf);
+		Func<string, GameObject> part = name => Ui.Get<GameObject>(controls, name);
+		Load(() => { controls = Ui.Wire(Scenes.Add<ControllsController>("Controls")); part("reverse").SetActive(false); });
+		Assert.True(part("reverse").activeSelf);
+		Assert.False(part("leftArrow").activeSelf || part("rightArrow").activeSelf || part("joystick").activeSelf);
 	}
 }

@@ -23,6 +23,8 @@ public class UpgradeShopTests : GameTest {
 	[Fact]
 	public void UpgradeRaisesThePowerLevelForSpellsAndSavesIt() {
 		var shop = Shop();
+		shop.left.transform.position = Vector3.up;
+		shop.right.transform.position = Vector3.one;
 		Assert.Equal("INVULNERABILITY 1", shop.nameOfPowerUp.text);
 		Assert.Equal("35", shop.priceToUpgrade.text);
 		shop.UpgdradePower();
