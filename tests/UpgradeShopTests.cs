@@ -23,7 +23,7 @@ public class UpgradeShopTests : GameTest {
 	[Fact]
 	public void UpgradeRaisesThePowerLevelForSpellsAndSavesIt() {
 		var shop = Shop();
-		shop.left.transform.position = Vector3.up;
+		shop.left.transform.position = new Vector3(0, 1, 0);
 		shop.right.transform.position = Vector3.one;
 		Assert.Equal("INVULNERABILITY 1", shop.nameOfPowerUp.text);
 		Assert.Equal("35", shop.priceToUpgrade.text);
