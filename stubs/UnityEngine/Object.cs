@@ -48,8 +48,7 @@ public class Object {
 	public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 	public static T[] FindObjectsOfType<T>() where T : Object { return (T[])FindObjectsOfType(typeof(T)); }
 	public static Object[] FindObjectsOfType(Type type) {
-		var found = Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
-			.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToList();
+		var found = Engine.Live<Component>().Where(type.IsInstanceOfType).ToList();
 		var array = Array.CreateInstance(type, found.Count);
 		for (int i = 0; i < found.Count; i++) array.SetValue(found[i], i);
 		return (Object[])array;
