@@ -58,6 +58,10 @@ public class BundleDonate : MonoBehaviour
         PurchaseManager.OnPurchaseNonConsumable += PurchaseManager_OnPurchaseNonConsumable;
 
     }
+    void OnDestroy()
+    {
+        PurchaseManager.OnPurchaseNonConsumable -= PurchaseManager_OnPurchaseNonConsumable;
+    }
     void CheckAvailability()
     {
         if (SPlayerPrefs.GetInt("IsAdsRemoved", 0) == 1 && SPlayerPrefs.GetInt("IsAllPackBought", 0) == 1)

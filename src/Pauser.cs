@@ -16,7 +16,7 @@ public class Pauser : MonoBehaviour {
     {
         if (pauseStatus)
         {
-            if (!finish.gameObject.active && !rev.gameObject.active)
+            if (!finish.WinGUI.activeSelf && !rev.GUI.activeSelf)
             {
                 shop.CloseShop();
                 watchAd.CloseAdLabel();

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Brings the level's breakable platforms back when the player revives at a checkpoint.
+/// Brings the level's breakable platforms back when the player revives at a checkpoint after a water death.
 /// </summary>
 public class RenewBrokenPlatform : MonoBehaviour {
 

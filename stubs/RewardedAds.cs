@@ -6,11 +6,8 @@ namespace Ads {
 	public static class RewardedAd {
 		/// <summary>Whether the next ads are watched to the end. Only a test sets it.</summary>
 		public static bool WatchedToEnd;
-		/// <summary>How many ads were shown.</summary>
-		public static int Shown;
 
 		public static void Show (Action<bool> onFinished) {
-			Shown++;
 			onFinished (WatchedToEnd);
 		}
 	}

@@ -29,7 +29,7 @@ namespace UnityEngine.Purchasing {
 
 	/// <summary>A connection to the store; Initialize connects at once.</summary>
 	public class Store {
-		/// <summary>Catalogue: product id -> price text. Filled by the caller (tests, example).</summary>
+		/// <summary>Catalogue: product id -> price text. Filled by the caller (tests).</summary>
 		public static readonly Dictionary<string, string> Prices = new Dictionary<string, string> ();
 		/// <summary>Products the store reports as bought. Only a test adds to it.</summary>
 		public static readonly HashSet<string> Paid = new HashSet<string> ();

@@ -30,10 +30,7 @@ public abstract class GameTest {
 		RewardedAd.WatchedToEnd = false;
 		NotificationManager.Scheduled.Clear();
 		AppMetrica.Instance.Events.Clear();
-		RewardedAd.Shown = 0;
 		CrossPlatformInputManager.UnRegisterVirtualAxis("Horizontal");
-		// BundleDonate subscribes each time it starts and never unsubscribes: earlier tests' handlers go.
-		typeof(PurchaseManager).GetField("OnPurchaseNonConsumable", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	/// <summary>Builds a scene's objects the way a scene load does and runs its first frame.</summary>

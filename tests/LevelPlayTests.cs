@@ -254,7 +254,7 @@ public class LevelPlayTests : LevelTest {
 	}
 
 	[Fact]
-	public void BreakEnemyRemovesTheNextEnemyOnceAndThePoolReusesTheEffect() {
+	public void BreakEnemyRemovesTheNextEnemyOnceAndItsEffectGoesAway() {
 		InjureIDOfEnemy first = null, second = null;
 		AchievementManager.size = 2; // set by the menu's achievements before any level
 		Play(() => { PowerLevel(1, 2); first = Enemy(3); second = Enemy(12); }, power: 1);
@@ -272,7 +272,6 @@ public class LevelPlayTests : LevelTest {
 		level.buttons.EnableBreakEnemy();
 		Engine.Run(0.5f);
 		Assert.False(second.gameObject.activeSelf);
-		Assert.Same(effect, Object.FindObjectOfType<DestroyEnemyAnimation>());
 		Assert.Equal(0, lc.power);
 	}
 

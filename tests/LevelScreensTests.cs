@@ -107,7 +107,7 @@ public class LevelScreensTests : LevelTest {
 	}
 
 	[Fact]
-	public void AppGoingToTheBackgroundClosesShopAndAdAndPausesUnlessTheFinishScreenShows() {
+	public void AppGoingToTheBackgroundClosesShopAndAdAndPausesUnlessTheFinishOrReviveScreenShows() {
 		WatchAdController ad = null;
 		Pauser pauser = null;
 		Play(() => {
@@ -123,12 +123,16 @@ public class LevelScreensTests : LevelTest {
 			pauser.finish = finish;
 			pauser.watchAd = ad;
 			pauser.rev = Scenes.Add<ReviveContoller>("Revive");
-			pauser.rev.gameObject.SetActive(false);
+			(pauser.rev.GUI = Scenes.Obj("ReviveGUI", pauser.rev.transform)).SetActive(false);
 		});
 		finish.gameObject.SetActive(true);
 		pauser.gameObject.SendMessage("OnApplicationPause", true);
 		Assert.False(pause.gameObject.activeSelf);
 		finish.CloseWinMenu();
+		EventManager.Invoke("OnRevive");
+		pauser.gameObject.SendMessage("OnApplicationPause", true);
+		Assert.False(pause.gameObject.activeSelf);
+		pauser.rev.CloseRevive();
 		pauser.gameObject.SendMessage("OnApplicationPause", false);
 		Assert.False(pause.gameObject.activeSelf);
 		pauser.gameObject.SendMessage("OnApplicationPause", true);

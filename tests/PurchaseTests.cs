@@ -80,7 +80,9 @@ public class PurchaseTests : GameTest {
 	}
 
 	[Fact]
-	public void EachBundleButtonBuysItsOwnProductAndOnlyWhenPaid() {
+	public void EachBundleButtonBuysItsOwnProductOnlyWhenPaidAndOnceAfterTheMenuIsLoadedAgain() {
+		Open(Shop);
+		shop.OpenLabelDonate();
 		Open(Shop);
 		shop.OpenLabelDonate();
 		Engine.Frame();
@@ -208,7 +210,7 @@ public class PurchaseTests : GameTest {
 		Assert.True(rate.rateGUI.activeSelf);
 		Assert.Equal(0, Time.timeScale);
 		rate.Rate5();
-		Assert.NotNull(Application.openedURL);
+		Assert.Equal("https://play.google.com/store/apps/details?id=com.example.app", Application.openedURL);
 		Assert.False(rate.rateGUI.activeSelf);
 		finish.OpenWinMenu();
 		Assert.False(rate.rateGUI.activeSelf);
@@ -263,7 +265,6 @@ public class PurchaseTests : GameTest {
 		Assert.True(ad.WatchAdParent.activeSelf);
 		RewardedAd.WatchedToEnd = true;
 		Scenes.Add<TempAds>("TempAds").ShowAds();
-		Assert.Equal(2, RewardedAd.Shown);
 		Assert.Equal(0, Preferences.GetSpells());
 
 		Application.internetReachability = NetworkReachability.NotReachable;

@@ -67,8 +67,7 @@ public class Rigidbody2D : Component {
 
 public class Collider2D : Behaviour {
 	public bool isTrigger;
-	public Vector2 offset;
-	public virtual Bounds bounds { get { return new Bounds(transform.position + (Vector3)offset, Vector3.zero); } }
+	public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 }
 
 public class BoxCollider2D : Collider2D {
@@ -77,7 +76,7 @@ public class BoxCollider2D : Collider2D {
 		get {
 			Vector3 scale = Vector3.one;
 			for (var t = transform; t != null; t = t.parent) scale = new Vector3(scale.x * t.localScale.x, scale.y * t.localScale.y, 1);
-			return new Bounds(transform.position + new Vector3(offset.x * scale.x, offset.y * scale.y),
+			return new Bounds(transform.position,
 				new Vector3(Math.Abs(size.x * scale.x), Math.Abs(size.y * scale.y), 0));
 		}
 	}

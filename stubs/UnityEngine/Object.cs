@@ -75,7 +75,7 @@ public class GameObject : Object {
 
 	public bool activeSelf { get { return self; } }
 	public bool activeInHierarchy { get { return self && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-	public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
+	public bool active { get { return activeInHierarchy; } }
 
 	public void SetActive(bool value) {
 		if (value == self) return;

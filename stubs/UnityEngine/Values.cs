@@ -114,7 +114,6 @@ public static class Mathf {
 	public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
 	public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 	public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-	public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 	public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
 	public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	/// <summary>Critically damped spring toward target over about smoothTime seconds.</summary>
@@ -136,7 +135,6 @@ public static class Random {
 	static System.Random generator = new System.Random();
 	public static void InitState(int seed) { generator = new System.Random(seed); }
 	public static int Range(int min, int max) { return max <= min ? min : generator.Next(min, max); }
-	public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
 	public static float value { get { return (float)generator.NextDouble(); } }
 }
 }
