@@ -58,7 +58,7 @@ public class CameraMover : MonoBehaviour
                 xMoveDelta = Mathf.Lerp(myTransform.position.x, xMoveDelta, 1F / m_DampTime * Time.deltaTime);
 
             if (Mathf.Abs(myTransform.position.y - yMoveDelta) > margin)
-                yMoveDelta = Mathf.Lerp(myTransform.position.y, yMoveDelta, m_DampTime * Time.deltaTime);
+                yMoveDelta = Mathf.Lerp(myTransform.position.y, yMoveDelta, 1F / m_DampTime * Time.deltaTime);
 
             myTransform.position = new Vector3(xMoveDelta, yMoveDelta, myTransform.position.z);
             // Zooms toward size 7, easing by about 1.5 per second times the frame fraction.

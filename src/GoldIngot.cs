@@ -35,7 +35,7 @@ public class GoldIngot : MonoBehaviour {
         instantiatedGold = Instantiate(goldParticle,
             new Vector3(transform.position.x, transform.position.y, transform.position.z - 0.1f),
             transform.rotation);
-        goldParticle.GetComponent<ParticleSystem>().Play();
+        instantiatedGold.GetComponent<ParticleSystem>().Play();
 
         AllCollectableMusicParticles.current.PlayGoldParticle();
     }

@@ -42,6 +42,7 @@ public class ItemsLabelController : MonoBehaviour
             if (PlayerPrefs.GetInt("item" + i, 0) == 1)
             {
                 itemsFound[i] = true;
+                itemsLogos[i].color = new Color(1, 1, 1, 1f);
             }
             else
             {

@@ -15,11 +15,11 @@ public class LevelDataManager : MonoBehaviour {
     
     void Awake(){
         current = this;
-        // A missing key returns the null default, which triggers first-time creation of 30 empty
-        // level records.
+        // A missing key (null, or empty as Unity's native call returns it) triggers first-time
+        // creation of 30 empty level records.
         string jsonString = PlayerPrefs.GetString(nameS, null);
         
-		if (jsonString == null) {
+		if (string.IsNullOrEmpty(jsonString)) {
 		
 			CreateAndInitAllData ();
 		

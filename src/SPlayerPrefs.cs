@@ -29,7 +29,7 @@ public static class SPlayerPrefs {
     /// </summary>
     public static string GetString(string key, string defaultValue)
     {
-        return PlayerPrefs.GetString(prefix + key, defaultValue);
+        return PlayerPrefs.HasKey(prefix + key) ? PlayerPrefs.GetString(prefix + key) : defaultValue;
     }
 
     public static void SetString(string key, string value)

@@ -108,11 +108,12 @@ public class SpecialPower : MonoBehaviour {
     }
 
     /// <summary>
-    /// Ends the shield at once. A ReturnStandartOpacity still waiting will set the same values
-    /// again when its wait ends.
+    /// Ends the shield at once, with the ReturnStandartOpacity still waiting, so it cannot end a
+    /// later shield early.
     /// </summary>
     public void stopInvulnerability()
     {
+        StopAllCoroutines();
         player.mySpriteRenderer.color = fullColor;
         player.invulnerable = false;
     }

@@ -38,9 +38,9 @@ public class TitlesSceneControllerWWife : MonoBehaviour
     }
     void thxinVis(bool r)
     {
-        // Both fades report to ihVis, so the fade-out step is started once per finished fade.
+        // The pair fades together; only the name's fade reports, so each step runs once.
         StartCoroutine(ih.GetComponent<UIVisibilityController>().MakeVisible(ihVis));
-        StartCoroutine(ihdesc.GetComponent<UIVisibilityController>().MakeVisible(ihVis));
+        StartCoroutine(ihdesc.GetComponent<UIVisibilityController>().MakeVisible(temp));
         // Characters and camera start moving with the first names; their completion is ignored
         // through move.
         StartCoroutine(wife.GetComponent<MoverCharacter>().Move(move));
@@ -49,31 +49,29 @@ public class TitlesSceneControllerWWife : MonoBehaviour
     }
     void ihVis(bool r)
     {
-        // Repeated starts on the same controller only reset its flags, so the sequence still
-        // advances.
         StartCoroutine(ih.GetComponent<UIVisibilityController>().MakeInvisible(ihinVis));
-        StartCoroutine(ihdesc.GetComponent<UIVisibilityController>().MakeInvisible(ihinVis));
+        StartCoroutine(ihdesc.GetComponent<UIVisibilityController>().MakeInvisible(temp));
     }
     void ihinVis(bool r)
     {
         StartCoroutine(dr.GetComponent<UIVisibilityController>().MakeVisible(drVis));
-        StartCoroutine(drdesc.GetComponent<UIVisibilityController>().MakeVisible(drVis));
+        StartCoroutine(drdesc.GetComponent<UIVisibilityController>().MakeVisible(temp));
     }
     void drVis(bool r)
     {
         StartCoroutine(dr.GetComponent<UIVisibilityController>().MakeInvisible(drinVis));
-        StartCoroutine(drdesc.GetComponent<UIVisibilityController>().MakeInvisible(drinVis));
+        StartCoroutine(drdesc.GetComponent<UIVisibilityController>().MakeInvisible(temp));
     }
     void drinVis(bool r)
     {
         // Last credit pair; its fade-out leads to the final black screen.
         StartCoroutine(nik.GetComponent<UIVisibilityController>().MakeVisible(nikVis));
-        StartCoroutine(nikdesc.GetComponent<UIVisibilityController>().MakeVisible(nikVis));
+        StartCoroutine(nikdesc.GetComponent<UIVisibilityController>().MakeVisible(temp));
     }
     void nikVis(bool r)
     {
         StartCoroutine(nik.GetComponent<UIVisibilityController>().MakeInvisible(nikinVis));
-        StartCoroutine(nikdesc.GetComponent<UIVisibilityController>().MakeInvisible(nikinVis));
+        StartCoroutine(nikdesc.GetComponent<UIVisibilityController>().MakeInvisible(temp));
     }
     void nikinVis(bool r)
     {

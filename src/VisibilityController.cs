@@ -24,9 +24,9 @@ public class VisibilityController : MonoBehaviour
 
     public void firstVisibility()
     {
-        // Both texts share this callback, so the fade-out step runs once per finished text.
+        // Both texts fade together; only mid reports, so the fade-out step runs once.
         StartCoroutine(mid.GetComponent<UIVisibilityController>().MakeVisible(BecameVisible));
-        StartCoroutine(year.GetComponent<UIVisibilityController>().MakeVisible(BecameVisible));
+        StartCoroutine(year.GetComponent<UIVisibilityController>().MakeVisible(end => { }));
 
     }
 
@@ -39,7 +39,7 @@ public class VisibilityController : MonoBehaviour
     public void firstInvisibility()
     {
         StartCoroutine(mid.GetComponent<UIVisibilityController>().MakeInvisible(BecameInvisible));
-        StartCoroutine(year.GetComponent<UIVisibilityController>().MakeInvisible(BecameInvisible));
+        StartCoroutine(year.GetComponent<UIVisibilityController>().MakeInvisible(end => { }));
     }
 
     private void BecameInvisible(bool end)

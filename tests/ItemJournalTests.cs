@@ -81,6 +81,9 @@ public class ItemJournalTests : GameTest {
 		PlayerPrefs.SetInt("fourHeart", 1);
 		Engine.Frame();
 		Assert.Equal(Color.white, Logo(7));
+		PlayerPrefs.SetInt("item3", 1);
+		Engine.Frame();
+		Assert.Equal(Color.white, Logo(3));
 
 		PlayerPrefs.SetString("Language", "RUS");
 		PlayerPrefs.SetInt("item0", 1);

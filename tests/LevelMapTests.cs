@@ -134,7 +134,7 @@ public class LevelMapTests : GameTest {
 	}
 
 	[Fact]
-	public void PowerChoiceForLevelOnePlaysTheOpeningCutScene() {
+	public void PowerChoicePlaysTheLevelsCutSceneUntilItIsWatched() {
 		Load(Scenes.Launch);
 		var powers = Powers("1");
 		powers.ChoosePowerUp(2);
@@ -143,6 +143,13 @@ public class LevelMapTests : GameTest {
 		Assert.Equal("CutSceneFirst", Ui.Scene);
 		Assert.Equal(2, Preferences.GetSpecialPower());
 		Assert.Equal(47, Preferences.GetSpells());
+
+		PlayerPrefs.SetInt("cutscene2", 1);
+		powers = Powers("10");
+		powers.ChoosePowerUp(2);
+		powers.Play();
+		Ui.FadeOut();
+		Assert.Equal("LoadingScreen", Ui.Scene);
 	}
 
 	[Fact]

@@ -334,6 +334,8 @@ public class StoryTests : GameTest {
 		Assert.True(titles.cam.transform.position == new Vector3(6, 0, 0) && titles.man.transform.position == new Vector3(5, 0, 0));
 		Assert.False(titles.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal("TitlesWDed", Scene());
+		// Each step runs once: only the final fade's wait is left.
+		Assert.Single((System.Collections.IList)typeof(MonoBehaviour).GetField("coroutines", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(titles));
 		Engine.Run(1.5f);
 		Assert.Equal("Menu", Scene());
 		Assert.Empty(Engine.errors);
