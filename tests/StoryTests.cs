@@ -335,7 +335,7 @@ public class StoryTests : GameTest {
 		Assert.False(titles.GetComponent<AudioSource>().isPlaying);
 		Assert.Equal("TitlesWDed", Scene());
 		// Each step runs once: only the final fade's wait is left.
-		Assert.Single((System.Collections.IList)typeof(MonoBehaviour).GetField("coroutines", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(titles));
+		Assert.Single(Ui.Get<System.Collections.IList>(titles, "coroutines"));
 		Engine.Run(1.5f);
 		Assert.Equal("Menu", Scene());
 		Assert.Empty(Engine.errors);
