@@ -3,17 +3,17 @@ using UnityEngine.UI;
 
 public class AlphaActiveFalse : MonoBehaviour {
 
-    Image sr;
+    Image image;
 
 	void Start () {
-        sr = GetComponent<Image>();
+        image = GetComponent<Image>();
 	}
 	
 	/// <summary>
 	/// Deactivates only when alpha is exactly 0, such as at the end of a fade animation.
 	/// </summary>
 	void Update () {
-	    if (sr.color.a == 0)
+	    if (image.color.a == 0)
         {
             gameObject.SetActive(false);
         }

@@ -8,27 +8,27 @@ public class AspectRatioSetter : MonoBehaviour {
     /// Static, so the choice made in Awake carries over to later scenes. Until Awake runs it is
     /// false, so the Wide scenes load.
     /// </summary>
-    private static bool ratioB;
+    private static bool isStandardRatio;
 
     void Awake()
     {
-        float currentAspectHeight = Screen.width; // ширина дисплея
-        float desiredAspectHeight = Screen.height; // высота дисплея
+        float screenWidth = Screen.width; // ширина дисплея
+        float screenHeight = Screen.height; // высота дисплея
         // Height divided by width. Example: 1080/1920 = 0.5625 is not below 0.56, so the standard
         // scenes load; 1080/2340 ≈ 0.46 selects Wide.
-        float diff = (float)desiredAspectHeight / (float)currentAspectHeight;
+        float ratio = screenHeight / screenWidth;
 
-		if (diff < RATIO_9_16)
+		if (ratio < RATIO_9_16)
         {
 			PlayerPrefs.SetInt("aspectratio", 1);
 			PlayerPrefs.Save ();
-            ratioB = false;
+            isStandardRatio = false;
         }
         else
         {
             PlayerPrefs.SetInt("aspectratio", 0); // ratio = 0
 			PlayerPrefs.Save ();
-            ratioB = true;
+            isStandardRatio = true;
         }
         // Written on every launch before the menu loads.
         SPlayerPrefs.SetInt("appversion", 2);
@@ -38,7 +38,7 @@ public class AspectRatioSetter : MonoBehaviour {
     }
     public static void LoadMenu ()
     {
-        if (ratioB)
+        if (isStandardRatio)
         {
             SceneManager.LoadScene ("Menu");
         }
@@ -49,7 +49,7 @@ public class AspectRatioSetter : MonoBehaviour {
     }
     public static void LoadLevelSelection ()
     {
-        if (ratioB)
+        if (isStandardRatio)
         {
             SceneManager.LoadScene ("LevelSelection1");
         }
@@ -60,7 +60,7 @@ public class AspectRatioSetter : MonoBehaviour {
     }
     public static void LoadSpecialPower ()
     {
-        if (ratioB)
+        if (isStandardRatio)
         {
             SceneManager.LoadScene ("SpecialSelection");
         }

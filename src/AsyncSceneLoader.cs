@@ -14,14 +14,14 @@ public class AsyncSceneLoader : MonoBehaviour
         LoadScene(PlayerPrefs.GetString("nextLevel"));
     }
 
-    public void LoadScene(string sceneIndex)
+    public void LoadScene(string sceneName)
     {
-        StartCoroutine(LoadAsync(sceneIndex));
+        StartCoroutine(LoadAsync(sceneName));
     }
 
-    IEnumerator LoadAsync(string sceneIndex)
+    IEnumerator LoadAsync(string sceneName)
     {
-        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneIndex);
+        AsyncOperation operation = SceneManager.LoadSceneAsync(sceneName);
         SliderLoad.SetActive(true);
 
         while (!operation.isDone)

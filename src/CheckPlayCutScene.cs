@@ -2,38 +2,38 @@ using UnityEngine;
 
 public class CheckPlayCutScene : MonoBehaviour
 {
-    private static string strLev = string.Empty;
+    private static string cutsceneName = string.Empty;
 
 	public static bool IsCutscenePlayedBefore()
 	{
-		string cutscene = PlayerPrefs.GetString("nextLevel", null);
-		if (cutscene == "1") {
-			strLev = "CutSceneFirst";
+		string nextLevel = PlayerPrefs.GetString("nextLevel", null);
+		if (nextLevel == "1") {
+			cutsceneName = "CutSceneFirst";
 			int value = PlayerPrefs.GetInt ("cutscene1", 0);
 			return value == 1;
 		}
-		if (cutscene == "10")
+		if (nextLevel == "10")
 		{
-			strLev = "CutSceneSecond";
+			cutsceneName = "CutSceneSecond";
 			int val = PlayerPrefs.GetInt ("cutscene2", 0);
 			return val == 1;
 		}
 
-		if (cutscene == "11")
+		if (nextLevel == "11")
 		{
-			strLev = "CutSceneSecond1";
+			cutsceneName = "CutSceneSecond1";
 			int val = PlayerPrefs.GetInt ("cutscene2.1", 0);
 			return val == 1;
 		}
-		if (cutscene == "21")
+		if (nextLevel == "21")
 		{
-			strLev = "CutSceneThird";
+			cutsceneName = "CutSceneThird";
 			int val = PlayerPrefs.GetInt ("cutscene3", 0);
 			return val == 1;
 		}
-		if (cutscene == "22")
+		if (nextLevel == "22")
 		{
-			strLev = "CutSceneThird1";
+			cutsceneName = "CutSceneThird1";
 			int val = PlayerPrefs.GetInt ("cutscene3", 0);
 			return val == 1;
 		}
@@ -42,6 +42,6 @@ public class CheckPlayCutScene : MonoBehaviour
 
 	public static void PlayCutscene()
 	{
-		ButtonControle.current.LoadSceneForCutScene(strLev);
+		ButtonControle.current.LoadSceneForCutScene(cutsceneName);
 	}
 }

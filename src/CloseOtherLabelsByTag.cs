@@ -10,12 +10,12 @@ public class CloseOtherLabelsByTag : MonoBehaviour
 
 	public void OpenLabel()
     {
-        CloseOtherLabelsByTag[] _achiev = FindObjectsOfType(typeof(CloseOtherLabelsByTag)) as CloseOtherLabelsByTag[];
-        foreach (CloseOtherLabelsByTag _item in _achiev)
+        CloseOtherLabelsByTag[] labels = FindObjectsOfType(typeof(CloseOtherLabelsByTag)) as CloseOtherLabelsByTag[];
+        foreach (CloseOtherLabelsByTag label in labels)
         {
-            if (!_item.IsThisMustBeClosed)
+            if (!label.IsThisMustBeClosed)
             {
-                _item.gameObject.SetActive(false);
+                label.gameObject.SetActive(false);
             }
         }
 

@@ -21,7 +21,7 @@ public class DailyBonus : MonoBehaviour {
 	public GameObject claim;
 	public GameObject cross;
 
-	float tempTime;
+	float timeToCheck;
 	private int currentDay;
 	float checkTime = 1f;
 
@@ -184,11 +184,11 @@ public class DailyBonus : MonoBehaviour {
 		oldDate = Convert.ToDateTime (stringDate);
 
 		DateTime newDate = DateTime.Now;
-		TimeSpan different = newDate.Subtract (oldDate);
+		TimeSpan elapsed = newDate.Subtract (oldDate);
 	
-		if (different.TotalHours >= 1) {
+		if (elapsed.TotalHours >= 1) {
 			claim.SetActive (true);
-		} else if (different.TotalHours < 1) {
+		} else if (elapsed.TotalHours < 1) {
 			claim.SetActive (false);
 		}
 	}
@@ -203,9 +203,9 @@ public class DailyBonus : MonoBehaviour {
 	/// back to 1 after 4.
 	/// </summary>
 	private void addOneDay() {
-		DateTime test = DateTime.Now;
-		test = test.AddHours (1);
-		string stringDate = Convert.ToString (test);
+		DateTime nextClaim = DateTime.Now;
+		nextClaim = nextClaim.AddHours (1);
+		string stringDate = Convert.ToString (nextClaim);
 		PlayerPrefs.SetString ("PlayDate", stringDate);
 		PlayerPrefs.Save ();
 		oldDate = oldDate.AddHours (1);
@@ -249,29 +249,28 @@ public class DailyBonus : MonoBehaviour {
 	/// Refreshes the countdown about once per second of game time, not on every physics step.
 	/// </summary>
 	void FixedUpdate () {
-		if (tempTime > 0) {
-			tempTime -= Time.deltaTime;
+		if (timeToCheck > 0) {
+			timeToCheck -= Time.deltaTime;
 		} else {
-			tempTime = checkTime;
+			timeToCheck = checkTime;
 			newDate = DateTime.Now;
-			// Time left until the stored claim time. The names are shifted: "days" holds hours,
-			// "hours" holds minutes and "minutes" holds seconds.
-			TimeSpan different = oldDate.Subtract (newDate);
-			int days = different.Hours;
-			int hours = different.Minutes;
-			int minutes = oldDate.Subtract (newDate).Seconds;
+			// Time left until the stored claim time.
+			TimeSpan timeLeft = oldDate.Subtract (newDate);
+			int hours = timeLeft.Hours;
+			int minutes = timeLeft.Minutes;
+			int seconds = timeLeft.Seconds;
 
 			// Labels change only while counting down; once negative they switch to the ready text.
-			if (minutes >= 0) {
-				if (days > 0) {
-					timeLabel.text = "" + days + ":" + hours + ":" + minutes;
-					timeLabelNearButton.text = "" + days + ":" + hours + ":" + minutes;
+			if (seconds >= 0) {
+				if (hours > 0) {
+					timeLabel.text = "" + hours + ":" + minutes + ":" + seconds;
+					timeLabelNearButton.text = "" + hours + ":" + minutes + ":" + seconds;
 				} else {
-					timeLabel.text = "" + hours + ":" + minutes;
-					timeLabelNearButton.text = "" + hours + ":" + minutes;
+					timeLabel.text = "" + minutes + ":" + seconds;
+					timeLabelNearButton.text = "" + minutes + ":" + seconds;
 				}
 			} else {
-				if (days <= 0 && hours <= 0 && minutes <= 0) {
+				if (hours <= 0 && minutes <= 0 && seconds <= 0) {
 					timeLabel.text = "NOW!";
 					timeLabelNearButton.text = "BONUS!";
 				}

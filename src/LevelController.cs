@@ -20,7 +20,7 @@ public class LevelController : MonoBehaviour {
 	int maxHp;
 	[HideInInspector]
 	public GameObject lastCheckpoint = null;
-	int IsFirstDeath;
+	int checkpointRevives;
 	[HideInInspector]
 	public float timeDeathParticle=3f;
 	public GameObject rightHeart;
@@ -329,13 +329,13 @@ public class LevelController : MonoBehaviour {
 		SpecialPower.current.stopBreakingEnemy ();
 		SpecialPower.current.stopInvulnerability ();
 		AppMetrica.Instance.ReportEvent ("Played Died on Level: "+GetLevelNum());
-        if (IsFirstDeath < 3 && lastCheckpoint == null)
+        if (checkpointRevives < 3 && lastCheckpoint == null)
         {
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }
-		// Checkpoint revives are capped: after three, IsFirstDeath reaches 3 and the "OnRevive"
+		// Checkpoint revives are capped: after three, checkpointRevives reaches 3 and the "OnRevive"
 		// branch runs instead.
-		else if (lastCheckpoint && IsFirstDeath<3 && lastCheckpoint!=null) {
+		else if (lastCheckpoint && checkpointRevives<3 && lastCheckpoint!=null) {
 			lifes = new SecureInt (maxHp);
 			restoreLifes ();
 			RenewBrokenPlatform.current.RenewPlatforms ();
@@ -346,13 +346,13 @@ public class LevelController : MonoBehaviour {
 			Player.transform.position = new Vector3 (current.lastCheckpoint.transform.position.x, current.lastCheckpoint.GetComponent<BoxCollider2D> ().bounds.center.y - current.lastCheckpoint.GetComponent<BoxCollider2D> ().bounds.size.y / 2 + current.Player.GetComponent<BoxCollider2D> ().bounds.size.y / 2, current.Player.transform.position.z);
 			blackStartScreen.SetActive (true);
 			RevivesNum++;
-			IsFirstDeath++;
+			checkpointRevives++;
 		}
 		else
         {
 			EventManager.Invoke ("OnRevive");
 			Debug.Log("INVOKE");
-			IsFirstDeath = 0;
+			checkpointRevives = 0;
 		}
 	}
 	public void renewLabels()
@@ -423,10 +423,10 @@ public class LevelController : MonoBehaviour {
 		// Waits as long as the body-part pieces live, since they destroy themselves after
 		// timeDeathParticle.
 		yield return new WaitForSeconds (timeDeathParticle);
-		if (IsFirstDeath < 3 && lastCheckpoint == null)
+		if (checkpointRevives < 3 && lastCheckpoint == null)
 		{
 			SceneManager.LoadScene(SceneManager.GetActiveScene().name);
-		} else if (lastCheckpoint && IsFirstDeath < 3 && lastCheckpoint != null) {
+		} else if (lastCheckpoint && checkpointRevives < 3 && lastCheckpoint != null) {
 			current.lifes = new SecureInt (maxHp);
 			current.restoreLifes ();
 			current.Player.SetActive (true);
@@ -435,13 +435,13 @@ public class LevelController : MonoBehaviour {
 			current.Player.transform.position = new Vector3 (lastCheckpoint.transform.position.x, lastCheckpoint.GetComponent<BoxCollider2D> ().bounds.center.y - lastCheckpoint.GetComponent<BoxCollider2D> ().bounds.size.y / 2 + Player.GetComponent<BoxCollider2D> ().bounds.size.y / 2, current.Player.transform.position.z);
 			blackStartScreen.SetActive (true);
 			RevivesNum++;
-			IsFirstDeath++;
+			checkpointRevives++;
 			IsDead = false;
 		}
 		else {
 			EventManager.Invoke ("OnRevive");
 			IsDead = false;
-			IsFirstDeath = 0;
+			checkpointRevives = 0;
 		}
 	}
 }

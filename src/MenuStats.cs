@@ -10,7 +10,7 @@ public class MenuStats : MonoBehaviour
     /// <summary>
     /// The counters refresh every 2 seconds instead of every frame.
     /// </summary>
-    private float Timetemp = 2f;
+    private float refreshPeriod = 2f;
     // Start is called before the first frame update
     void Start()
     {
@@ -27,7 +27,7 @@ public class MenuStats : MonoBehaviour
         }
         else
         {
-            time = Timetemp;
+            time = refreshPeriod;
             Renew();
         }
         

@@ -13,7 +13,7 @@ public class PlayerCutScene : MonoBehaviour {
   /// This is the spring trigger the player is standing in. It is set on trigger enter and cleared
   /// on exit or once the spring fires, so one contact gives one boost.
   /// </summary>
-  Collider2D other;
+  Collider2D spring;
   [HideInInspector]
   public bool restBetweenDeath;
   [HideInInspector]
@@ -101,14 +101,14 @@ public class PlayerCutScene : MonoBehaviour {
 
       // A spring fires only when grounded, clicked and inside its trigger. A destroyed spring
       // tests false through Unity's object bool check.
-      if (controller.collisions.below && clicked && other
-          && other.gameObject.CompareTag("Spring")) {
-        other.gameObject.GetComponent<Animator>().SetTrigger("Jump");
+      if (controller.collisions.below && clicked && spring
+          && spring.gameObject.CompareTag("Spring")) {
+        spring.gameObject.GetComponent<Animator>().SetTrigger("Jump");
         if (MusicController.IsSoundOn()) {
-        other.gameObject.GetComponent<AudioSource>().Play();
+        spring.gameObject.GetComponent<AudioSource>().Play();
         }
         // The spring is forgotten before the boost so the next frame cannot fire it again.
-        other = null;
+        spring = null;
 
         SuperJumpFromSpring();
       } else if (clicked) {
@@ -316,29 +316,29 @@ public class PlayerCutScene : MonoBehaviour {
     velocity.y = 1.5f * maxJumpVelocity;
   }
 
-  void OnCollisionEnter2D(Collision2D othe) {
-    if (othe.gameObject.CompareTag("Enemy")) {
+  void OnCollisionEnter2D(Collision2D other) {
+    if (other.gameObject.CompareTag("Enemy")) {
       // Every Enemy-tagged object must carry InjureIDOfEnemy.
-      Death(othe.gameObject.GetComponent<InjureIDOfEnemy>().TypeOfInjure);
+      Death(other.gameObject.GetComponent<InjureIDOfEnemy>().TypeOfInjure);
     }
   }
 
-  void OnTriggerEnter2D(Collider2D othe) {
+  void OnTriggerEnter2D(Collider2D other) {
     // These tag checks are independent, so an object with several matches runs each branch.
-    if (othe.gameObject.CompareTag("Spring")) {
-      other = othe;
+    if (other.gameObject.CompareTag("Spring")) {
+      spring = other;
     }
-    if (othe.gameObject.CompareTag("Enemy")) {
-      Death(othe.gameObject.GetComponent<InjureIDOfEnemy>().TypeOfInjure);
+    if (other.gameObject.CompareTag("Enemy")) {
+      Death(other.gameObject.GetComponent<InjureIDOfEnemy>().TypeOfInjure);
     }
-    if (othe.gameObject.CompareTag("Bullets")) {
-      DeathFromBullet(othe.gameObject.GetComponent<InjureIDOfEnemy>().TypeOfInjure);
+    if (other.gameObject.CompareTag("Bullets")) {
+      DeathFromBullet(other.gameObject.GetComponent<InjureIDOfEnemy>().TypeOfInjure);
     }
   }
 
-  void OnTriggerExit2D(Collider2D othe) {
-    if (othe.gameObject.CompareTag("Spring")) {
-      other = null;
+  void OnTriggerExit2D(Collider2D other) {
+    if (other.gameObject.CompareTag("Spring")) {
+      spring = null;
     }
   }
 

@@ -9,8 +9,8 @@ using UnityEngine;
 public class PlayerTutorialControllerAI : MonoBehaviour
 {
     PlayerTutorial player;
-    WaitForSeconds[] coroutines;
-    WaitForSeconds waits;
+    WaitForSeconds[] eventWaits;
+    WaitForSeconds cycleWait;
     public float[] times;
     public int[] events;
     public float timeEndOffset;
@@ -25,18 +25,18 @@ public class PlayerTutorialControllerAI : MonoBehaviour
         myPos = GetComponent<Transform>();
         myStartPos = GetComponent<Transform>().position;
         newCycle = true;
-        // events must not be longer than times, or Go indexes past coroutines.
-        coroutines = new WaitForSeconds[times.Length];
+        // events must not be longer than times, or Go indexes past eventWaits.
+        eventWaits = new WaitForSeconds[times.Length];
 
         for (int i = 0; i < times.Length; i++)
         {
             // Cached once and reused every cycle to avoid allocating new waits.
-            coroutines[i]= new WaitForSeconds(times[i]);
+            eventWaits[i]= new WaitForSeconds(times[i]);
         }
 
         // Cycle length is the last time scaled by timeEndOffset, e.g. 6 s with 1.5 gives 9 s; an
         // empty times array throws here.
-        waits = new WaitForSeconds(times[times.Length - 1] * timeEndOffset);
+        cycleWait = new WaitForSeconds(times[times.Length - 1] * timeEndOffset);
     }
     private void Go()
     {
@@ -44,12 +44,12 @@ public class PlayerTutorialControllerAI : MonoBehaviour
         {
             if(events[i]==1)
             {
-                StartCoroutine(waitForJump(coroutines[i]));
+                StartCoroutine(waitForJump(eventWaits[i]));
                 
             }
             else
             {
-                StartCoroutine(waitForTurn(coroutines[i]));
+                StartCoroutine(waitForTurn(eventWaits[i]));
             }
         }
         // Each cycle restarts from the start position and facing; all waits use scaled time, so
@@ -72,7 +72,7 @@ public class PlayerTutorialControllerAI : MonoBehaviour
 
     IEnumerator wait()
     {
-        yield return waits;
+        yield return cycleWait;
         newCycle = true;
     }
 

@@ -129,9 +129,9 @@ public class SpecialPower : MonoBehaviour {
     /// Trigger contacts accept both enemy tags, while the collision path below accepts only
     /// "Enemy". Either one disarms the break after a single kill.
     /// </summary>
-    void OnTriggerEnter2D (Collider2D othe)
+    void OnTriggerEnter2D (Collider2D other)
     {
-        if(othe.gameObject.CompareTag("Enemy") || othe.gameObject.CompareTag("EnemyNotInteractable"))
+        if(other.gameObject.CompareTag("Enemy") || other.gameObject.CompareTag("EnemyNotInteractable"))
         {
             if (IsReadyToDestroy)
             {
@@ -141,7 +141,7 @@ public class SpecialPower : MonoBehaviour {
                 
                 DestroyAnimationPrefab.Spawn(myPos.position, myPos.rotation);
 
-                (othe.gameObject).SetActive(false);
+                other.gameObject.SetActive(false);
 
                 player.destroyEnemy = false;
 
@@ -152,9 +152,9 @@ public class SpecialPower : MonoBehaviour {
         }
     }
 
-    void OnCollisionEnter2D (Collision2D othe)
+    void OnCollisionEnter2D (Collision2D other)
     {
-        if (othe.gameObject.CompareTag("Enemy") && IsReadyToDestroy)
+        if (other.gameObject.CompareTag("Enemy") && IsReadyToDestroy)
         {
             AchievementManager.RegisterNewEventById(1);
 
@@ -162,7 +162,7 @@ public class SpecialPower : MonoBehaviour {
             
             DestroyAnimationPrefab.Spawn(myPos.position, myPos.rotation);
 
-            othe.gameObject.SetActive(false);
+            other.gameObject.SetActive(false);
 
             player.destroyEnemy = false;
 

@@ -53,11 +53,11 @@ public class VisibilityController : MonoBehaviour
     public void Skip()
     {
         // Skip covers the screen with black, then loads the next cutscene.
-        StartCoroutine(blackScreen.GetComponent<UIVisibilityController>().MakeVisible(BecInvisible));
+        StartCoroutine(blackScreen.GetComponent<UIVisibilityController>().MakeVisible(BlackScreenVisible));
     }
 
 
-    private void BecInvisible(bool o)
+    private void BlackScreenVisible(bool o)
     {
         SceneManager.LoadScene("CutSceneFirst2");
     }
