@@ -108,41 +108,41 @@ public class AchievementManager : MonoBehaviour {
             powerups = list.powerUps;
 
             // fill powerup temp list
-            int tempInt = 0;
-            tempInt += powerups[0].level;
-            tempInt += powerups[1].level;
-            tempInt += powerups[2].level;
-            tempInt -= 3;
+            int levelsAboveFirst = 0;
+            levelsAboveFirst += powerups[0].level;
+            levelsAboveFirst += powerups[1].level;
+            levelsAboveFirst += powerups[2].level;
+            levelsAboveFirst -= 3;
 
-            if (tempInt < 0)
+            if (levelsAboveFirst < 0)
             {
                 AchievementManager.current.achievements[4].SetNewCurrentAmount(0);
             }
             else
             {
-                AchievementManager.current.achievements[4].SetNewCurrentAmount(tempInt);
+                AchievementManager.current.achievements[4].SetNewCurrentAmount(levelsAboveFirst);
             }
         }
 
         // Counts items ready to collect to drive the badge and both notification markers;
         // RecalculateNotification below repeats this for the same fields.
-        int tempCheck = 0;
+        int readyCount = 0;
         for (int i = 0; i < AchievementManager.current.achievements.Length; i++)
         {
             if (AchievementManager.current.achievements[i] != null)
             {
                 if (AchievementManager.current.achievements[i].IsReadyToGet)
                 {
-                    tempCheck++;
+                    readyCount++;
                 }
             }
         }
 
-        if (tempCheck > 0)
+        if (readyCount > 0)
         {
             AchievementManager.current.notification.SetActive(true);
             AchievementManager.current.notification2.SetActive(true);
-            AchievementManager.current.numOfReadyAchievs.text = string.Empty + tempCheck;
+            AchievementManager.current.numOfReadyAchievs.text = string.Empty + readyCount;
         }
         else
         {
@@ -205,23 +205,23 @@ public class AchievementManager : MonoBehaviour {
     public void RecalculateNotification()
     {
 
-        int tempCheck = 0;
+        int readyCount = 0;
         for (int i = 0; i < achievements.Length; i++)
         {
             if (achievements[i] != null)
             {
                 if (achievements[i].IsReadyToGet)
                 {
-                    tempCheck++;
+                    readyCount++;
                 }
             }
         }
 
-        if (tempCheck > 0)
+        if (readyCount > 0)
         {
             notification2.SetActive(true);
             notification.SetActive(true);
-            numOfReadyAchievs.text = string.Empty + tempCheck;
+            numOfReadyAchievs.text = string.Empty + readyCount;
         }
         else
         {

@@ -8,8 +8,8 @@ public class Analytics : MonoBehaviour {
     [HideInInspector]
     public int revives;
 
-    float temp;
-    float time = 5f;
+    float timeLeft;
+    float copyPeriod = 5f;
 
 	void Start () {
 	
@@ -17,17 +17,17 @@ public class Analytics : MonoBehaviour {
 	
 	/// <summary>
 	/// Copies level data from LevelController every 5 seconds. The first copy happens on the first
-	/// frame, because temp starts at 0.
+	/// frame, because timeLeft starts at 0.
 	/// </summary>
 	void Update () {
 	
-        if (temp > 0)
+        if (timeLeft > 0)
         {
-            temp -= Time.deltaTime;
+            timeLeft -= Time.deltaTime;
         }
         else
         {
-            temp = time;
+            timeLeft = copyPeriod;
             level = LevelController.current.LevelAnalyticsString;
             levelint = LevelController.current.LevelAnalytics;
             revives = LevelController.current.RevivesNum;

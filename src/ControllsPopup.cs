@@ -48,8 +48,8 @@ public class ControllsPopup : MonoBehaviour {
 	/// Toggles the "don't show again" flag and its tick mark between 0 and 1.
 	/// </summary>
 	public void DontShowAgain() {
-		int tempInt = PlayerPrefs.GetInt ("ChooseControllsShown", 0);
-		if (tempInt == 0) {
+		int shown = PlayerPrefs.GetInt ("ChooseControllsShown", 0);
+		if (shown == 0) {
 			Approve.enabled = true;
 			PlayerPrefs.SetInt ("ChooseControllsShown", 1);
 			PlayerPrefs.Save ();

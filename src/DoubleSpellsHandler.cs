@@ -19,7 +19,7 @@ public class DoubleSpellsHandler : MonoBehaviour {
     }
 
 	void Start () {
-		float remberAdChance = Random.value;  
+		float adChance = Random.value;  
 		// The double-spell flag is reset on every scene start, so a doubled reward lasts only for
 		// one level.
 		PlayerPrefs.SetInt ("doublespell", 0);
@@ -29,7 +29,7 @@ public class DoubleSpellsHandler : MonoBehaviour {
 			if (Application.internetReachability != NetworkReachability.NotReachable)
 			{
 				// About a 30% chance, only when a network is reachable and "nextLevel" is not "1".
-				if(remberAdChance < 0.3f) {
+				if(adChance < 0.3f) {
 					isHaveToBeShown = true;
 				}
 			}

@@ -99,17 +99,17 @@ public class ItemsLabelController : MonoBehaviour
     }
 
 	float checkPeriod;
-	float tempTime;
+	float timeToCheck;
 	void Update()
 	{
-		if (tempTime > 0)
+		if (timeToCheck > 0)
 		{
-			this.tempTime -= Time.deltaTime;
+			this.timeToCheck -= Time.deltaTime;
 		}
 		else
 		{
 			this.CheckItems();
-			this.tempTime = this.checkPeriod;
+			this.timeToCheck = this.checkPeriod;
 		}
 	}
 }

@@ -8,16 +8,16 @@ using UnityEngine;
 public class LevelDataManager : MonoBehaviour {
 
     public static LevelDataManager current;
-    private const string nameS = "DarkCastle";
+    private const string arenaName = "DarkCastle";
     [HideInInspector]
-    public string nameOfArenaForDataStore = nameS;
+    public string nameOfArenaForDataStore = arenaName;
 
     
     void Awake(){
         current = this;
         // A missing key (null, or empty as Unity's native call returns it) triggers first-time
         // creation of 30 empty level records.
-        string jsonString = PlayerPrefs.GetString(nameS, null);
+        string jsonString = PlayerPrefs.GetString(arenaName, null);
         
 		if (string.IsNullOrEmpty(jsonString)) {
 		
@@ -35,10 +35,10 @@ public class LevelDataManager : MonoBehaviour {
     }
 
     public bool IsChestBought(int LevelNum){
-        Arena arena1;
-        string json = PlayerPrefs.GetString(nameS, null);
-        arena1 = JsonUtility.FromJson<Arena>(json);
-        if (arena1.levels[LevelNum - 1].IsChestBought)
+        Arena arena;
+        string json = PlayerPrefs.GetString(arenaName, null);
+        arena = JsonUtility.FromJson<Arena>(json);
+        if (arena.levels[LevelNum - 1].IsChestBought)
         {
             return true;
         }
@@ -46,12 +46,12 @@ public class LevelDataManager : MonoBehaviour {
     }
 
     public void BuyChest(int LevelNum) {
-        Arena arena1;
-        string json = PlayerPrefs.GetString(nameS, null);
-        arena1 = JsonUtility.FromJson<Arena>(json);
-        arena1.levels[LevelNum - 1].IsChestBought = true;
-        json = JsonUtility.ToJson(arena1);
-        PlayerPrefs.SetString(nameS, json);
+        Arena arena;
+        string json = PlayerPrefs.GetString(arenaName, null);
+        arena = JsonUtility.FromJson<Arena>(json);
+        arena.levels[LevelNum - 1].IsChestBought = true;
+        json = JsonUtility.ToJson(arena);
+        PlayerPrefs.SetString(arenaName, json);
         PlayerPrefs.Save();
     }
     /// <summary>
@@ -59,19 +59,19 @@ public class LevelDataManager : MonoBehaviour {
     /// </summary>
     public void ChestFound(int LevelNum, int ChestID)
     {
-        Arena arena1;
-        arena1 = GetArena(LevelNum);
-        arena1.levels[LevelNum - 1].chest_id[ChestID] = true;
-        string json = JsonUtility.ToJson(arena1);
-        PlayerPrefs.SetString(nameS, json);
+        Arena arena;
+        arena = GetArena(LevelNum);
+        arena.levels[LevelNum - 1].chest_id[ChestID] = true;
+        string json = JsonUtility.ToJson(arena);
+        PlayerPrefs.SetString(arenaName, json);
         PlayerPrefs.Save();
     }
 
     public bool IsChestFound(int LevelNum, int ChestID)
     {
-        Arena arena1;
-        string json = PlayerPrefs.GetString(nameS, null);
-        arena1 = JsonUtility.FromJson<Arena>(json);
+        Arena arena;
+        string json = PlayerPrefs.GetString(arenaName, null);
+        arena = JsonUtility.FromJson<Arena>(json);
         if (GetLevel(LevelNum).chest_id[ChestID])
         {
             return true;
@@ -82,54 +82,54 @@ public class LevelDataManager : MonoBehaviour {
 
     private Arena GetArena(int numOfLevel){
         
-        Arena arena1;
-        string json = PlayerPrefs.GetString(nameS, null);
-        arena1 = JsonUtility.FromJson<Arena>(json);
-        return arena1;
+        Arena arena;
+        string json = PlayerPrefs.GetString(arenaName, null);
+        arena = JsonUtility.FromJson<Arena>(json);
+        return arena;
     }
 
     /// <summary>
     /// Returns a freshly parsed copy, so edits to the result are not saved.
     /// </summary>
     public LevelStats GetLevel(int numOfLevel){
-        Arena arena1;
+        Arena arena;
         
-        string json = PlayerPrefs.GetString(nameS, null);
-        arena1 = JsonUtility.FromJson<Arena>(json);
-        return arena1.levels[numOfLevel - 1];
+        string json = PlayerPrefs.GetString(arenaName, null);
+        arena = JsonUtility.FromJson<Arena>(json);
+        return arena.levels[numOfLevel - 1];
     }
 
     public void MarkLevelAsFinished(int LevelNum){
-        Arena arena1;
-        string json = PlayerPrefs.GetString(nameS, null);
-        arena1 = JsonUtility.FromJson<Arena>(json);
-        arena1.levels[LevelNum - 1].IsLevelFinished = true;
-        json = JsonUtility.ToJson(arena1);
-        PlayerPrefs.SetString(nameS, json);
+        Arena arena;
+        string json = PlayerPrefs.GetString(arenaName, null);
+        arena = JsonUtility.FromJson<Arena>(json);
+        arena.levels[LevelNum - 1].IsLevelFinished = true;
+        json = JsonUtility.ToJson(arena);
+        PlayerPrefs.SetString(arenaName, json);
         PlayerPrefs.Save();
     }
     public bool IsLevelFinishedBefore(int LevelNum){
-        Arena arena1;
-        string json = PlayerPrefs.GetString(nameS, null);
-        arena1 = JsonUtility.FromJson<Arena>(json);
-        return arena1.levels[LevelNum - 1].IsLevelFinished;
+        Arena arena;
+        string json = PlayerPrefs.GetString(arenaName, null);
+        arena = JsonUtility.FromJson<Arena>(json);
+        return arena.levels[LevelNum - 1].IsLevelFinished;
     }
 
     private void CreateAndInitAllData(){
-        Arena arena1;
-        string json = PlayerPrefs.GetString(nameS, null);
-        arena1 = JsonUtility.FromJson<Arena>(json);
+        Arena arena;
+        string json = PlayerPrefs.GetString(arenaName, null);
+        arena = JsonUtility.FromJson<Arena>(json);
         // Any parsed value is discarded and replaced by a blank 30-level arena.
-        arena1 = new Arena();
-        arena1.levels = new LevelStats[30];
-        for (int i = 0; i < arena1.levels.Length; i++)
+        arena = new Arena();
+        arena.levels = new LevelStats[30];
+        for (int i = 0; i < arena.levels.Length; i++)
         {
-            arena1.levels[i] = new LevelStats();
-            arena1.levels[i].chest_id = new bool[2];
+            arena.levels[i] = new LevelStats();
+            arena.levels[i].chest_id = new bool[2];
             
         }
-        json = JsonUtility.ToJson(arena1);
-        PlayerPrefs.SetString(nameS, json);
+        json = JsonUtility.ToJson(arena);
+        PlayerPrefs.SetString(arenaName, json);
         PlayerPrefs.Save();
     }
 }

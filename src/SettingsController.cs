@@ -152,9 +152,9 @@ public class SettingsController : MonoBehaviour {
 			EN.gameObject.GetComponent<Image>().color = new Color(1, 1, 1, 1);
 		}
 
-		Language[] momo = FindObjectsOfType(typeof(Language)) as Language[];
-		foreach(Language k in momo) {
-			k.ChangeTextByLang ();
+		Language[] languages = FindObjectsOfType(typeof(Language)) as Language[];
+		foreach(Language language in languages) {
+			language.ChangeTextByLang ();
 		}
 	}
 

@@ -39,8 +39,8 @@ public class ShopActivivities : MonoBehaviour
     {
 		PowerUp[] powerUPs = new PowerUp[3];
 		PowerUpCollection powersUPCol = new PowerUpCollection();
-		string polka = PlayerPrefs.GetString("InfoPowerUp", null);
-		powersUPCol = JsonUtility.FromJson<PowerUpCollection>(polka);
+		string json = PlayerPrefs.GetString("InfoPowerUp", null);
+		powersUPCol = JsonUtility.FromJson<PowerUpCollection>(json);
 		powerUPs = powersUPCol.powerUps;
 
 		// Slots run in reverse order of the power-up array: slot 0 uses power-up 2 and slot 2 uses

@@ -36,8 +36,8 @@ public class ShopAndUpgradeController : MonoBehaviour {
 
     void Start () {
         PowerUpCollection powersUPCol = new PowerUpCollection();
-        string polka = PlayerPrefs.GetString("InfoPowerUp",null);
-        powersUPCol = JsonUtility.FromJson<PowerUpCollection>(polka);
+        string json = PlayerPrefs.GetString("InfoPowerUp",null);
+        powersUPCol = JsonUtility.FromJson<PowerUpCollection>(json);
         powerUPs = powersUPCol.powerUps;
 
         RenewValues();
@@ -272,8 +272,8 @@ public class ShopAndUpgradeController : MonoBehaviour {
                     // Runs after the level change, so the labels already show the cost of the
                     // following level before saving.
                     ChoosePowerToUpgrade(chosenPowerUp);
-                    string polka = JsonUtility.ToJson(powersUPCol);
-                    PlayerPrefs.SetString("InfoPowerUp", polka);
+                    string json = JsonUtility.ToJson(powersUPCol);
+                    PlayerPrefs.SetString("InfoPowerUp", json);
                     PlayerPrefs.Save();
                     
                     RenewValues();
@@ -301,8 +301,8 @@ public class ShopAndUpgradeController : MonoBehaviour {
                     PowerUpCollection powersUPCol = new PowerUpCollection();
                     powersUPCol.powerUps = powerUPs;
                     ChoosePowerToUpgrade(chosenPowerUp);
-                    string polka = JsonUtility.ToJson(powersUPCol);
-                    PlayerPrefs.SetString("InfoPowerUp", polka);
+                    string json = JsonUtility.ToJson(powersUPCol);
+                    PlayerPrefs.SetString("InfoPowerUp", json);
                     PlayerPrefs.Save();
                     
                     RenewValues();
@@ -331,8 +331,8 @@ public class ShopAndUpgradeController : MonoBehaviour {
                     PowerUpCollection powersUPCol = new PowerUpCollection();
                     powersUPCol.powerUps = powerUPs;
                     ChoosePowerToUpgrade(chosenPowerUp);
-                    string polka = JsonUtility.ToJson(powersUPCol);
-                    PlayerPrefs.SetString("InfoPowerUp", polka);
+                    string json = JsonUtility.ToJson(powersUPCol);
+                    PlayerPrefs.SetString("InfoPowerUp", json);
                     PlayerPrefs.Save();
                     
                     RenewValues();
@@ -361,8 +361,8 @@ public class ShopAndUpgradeController : MonoBehaviour {
                     PowerUpCollection powersUPCol = new PowerUpCollection();
                     powersUPCol.powerUps = powerUPs;
                     ChoosePowerToUpgrade(chosenPowerUp);
-                    string polka = JsonUtility.ToJson(powersUPCol);
-                    PlayerPrefs.SetString("InfoPowerUp", polka);
+                    string json = JsonUtility.ToJson(powersUPCol);
+                    PlayerPrefs.SetString("InfoPowerUp", json);
                     PlayerPrefs.Save();
                     
                     RenewValues();

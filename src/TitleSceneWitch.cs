@@ -70,9 +70,9 @@ public class TitleSceneWitch : MonoBehaviour
     {
         // Music stops before the final fade to black.
         GetComponent<AudioSource>().Stop();
-        StartCoroutine(RealblackScreen.GetComponent<UIVisibilityController>().MakeVisible(endlol));
+        StartCoroutine(RealblackScreen.GetComponent<UIVisibilityController>().MakeVisible(loadMenu));
     }
-    void endlol(bool i)
+    void loadMenu(bool i)
     {
         // Called when the black screen is fully opaque, returning to the menu.
         SceneManager.LoadScene("Menu");

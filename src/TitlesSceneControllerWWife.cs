@@ -77,9 +77,9 @@ public class TitlesSceneControllerWWife : MonoBehaviour
     {
         // Music stops before the screen fades to black.
         GetComponent<AudioSource>().Stop();
-        StartCoroutine(RealblackScreen.GetComponent<UIVisibilityController>().MakeVisible(endlol));
+        StartCoroutine(RealblackScreen.GetComponent<UIVisibilityController>().MakeVisible(loadMenu));
     }
-    void endlol(bool i)
+    void loadMenu(bool i)
     {
         // Runs once the black screen is opaque and returns to the menu.
         SceneManager.LoadScene("Menu");
