@@ -112,7 +112,7 @@ public class AchievementItem : MonoBehaviour {
         // gives 0.6. Each maxNums entry must be above zero.
         if (currentNum <= maxNums[level])
         {
-            goldBar.transform.localScale = new Vector3((float)currentNum/(float)maxNums[level], 1, 1);
+            goldBar.transform.localScale = new Vector3((float)currentNum/maxNums[level], 1, 1);
         }
         else {        
             goldBar.transform.localScale=new Vector3(1,1,1);

@@ -99,13 +99,10 @@ public class AchievementManager : MonoBehaviour {
         {
             // The sum of three power-up levels minus 3 is used, so all three at level 1 count as
             // 0; a negative result is clamped to 0. Example: levels 2, 3, 1 give 6 - 3 = 3.
-            PowerUp[] powerups = new PowerUp[3];
-
             // now read data from sPref
-            PowerUpCollection list = new PowerUpCollection();
             string json = PlayerPrefs.GetString("InfoPowerUp", null);
-            list = JsonUtility.FromJson<PowerUpCollection>(json);
-            powerups = list.powerUps;
+            PowerUpCollection list = JsonUtility.FromJson<PowerUpCollection>(json);
+            PowerUp[] powerups = list.powerUps;
 
             // fill powerup temp list
             int levelsAboveFirst = 0;

@@ -64,7 +64,7 @@ public class CameraMover : MonoBehaviour
             // Zooms toward size 7, easing by about 1.5 per second times the frame fraction.
             if (cam.orthographicSize > 7)
             {
-                cam.orthographicSize = Mathf.Lerp(cam.orthographicSize, cam.orthographicSize + -1, Time.deltaTime * zoomSpeed);
+                cam.orthographicSize = Mathf.Lerp(cam.orthographicSize, cam.orthographicSize - 1, Time.deltaTime * zoomSpeed);
 
             }
 

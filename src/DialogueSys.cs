@@ -83,7 +83,7 @@ public class DialogueSys : MonoBehaviour {
     public IEnumerator StartDialogue(System.Action<bool> OnComplete)
     {
         OpenDialogue();
-        yield return new WaitUntil(() => { var complete = true; return closing == complete; });
+        yield return new WaitUntil(() => closing);
         OnComplete(closing);
     }
 

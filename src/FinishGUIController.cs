@@ -28,8 +28,8 @@ public class FinishGUIController : MonoBehaviour {
 		AppMetrica.Instance.ReportEvent ("(Level Completed) Type of superpower: "+PlayerPrefs.GetInt("ControllsType",0));
         WinGUI.SetActive(true);
         Time.timeScale = 0;
-        spellBar.transform.localScale = new Vector3((float)LevelSuccessHandler.current.GetCurrentSpells() / LevelSuccessHandler.current.allSpells, 1, 1);
-        goldBar.transform.localScale = new Vector3((float)LevelSuccessHandler.current.GetCurrentIngots() / LevelSuccessHandler.current.allIngots, 1, 1);
+        spellBar.transform.localScale = new Vector3(LevelSuccessHandler.current.GetCurrentSpells() / LevelSuccessHandler.current.allSpells, 1, 1);
+        goldBar.transform.localScale = new Vector3(LevelSuccessHandler.current.GetCurrentIngots() / LevelSuccessHandler.current.allIngots, 1, 1);
 
         spellCount.text = LevelSuccessHandler.current.GetCurrentSpells() + "/" + LevelSuccessHandler.current.allSpells;
         goldCount.text = LevelSuccessHandler.current.GetCurrentIngots() + "/" + LevelSuccessHandler.current.allIngots;
@@ -80,8 +80,7 @@ public class FinishGUIController : MonoBehaviour {
 		if (LevelController.current.GetLevelNum () < LevelDataManager.current.GetNumOfLeveles ())
 		{
 			int number = LevelController.current.GetLevelNum () + 1;
-			string num = string.Empty;
-			num += number;
+			string num = string.Empty + number;
 			Debug.Log (num);
 			Debug.Log ("load next");
 			ButtonControle.current.LoadLevel (num);

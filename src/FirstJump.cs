@@ -30,10 +30,7 @@ public class FirstJump : MonoBehaviour
     /// </summary>
     IEnumerator waitForRun()
     {
-        yield return new WaitUntil(() => {
-            var tmp = true;
-            return Player.current.isStarted == tmp;
-        });
+        yield return new WaitUntil(() => Player.current.isStarted);
         power.interactable = false;
     }
 

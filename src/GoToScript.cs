@@ -26,7 +26,7 @@ public class GoToScript : MonoBehaviour
         // scene.
         sys = FindObjectOfType<DialogueSys>();
         ui = FindObjectOfType<VisibilityController>();
-        SpeedV = new Vector3(speed, (float)0, (float)0);
+        SpeedV = new Vector3(speed, 0, 0);
         anim = GetComponent<Animator>();
         audio = GetComponent<AudioSource>();
         if (MusicController.IsMusicOn()) 

@@ -14,7 +14,7 @@ public class HealthSpell : MonoBehaviour {
         {
             myPos = transform;
     
-            instantiatedHeal = (GameObject)Instantiate(healParticle, myPos.position, myPos.rotation);
+            instantiatedHeal = Instantiate(healParticle, myPos.position, myPos.rotation);
             instantiatedHeal.GetComponent<ParticleSystem>().Stop();
         }
     

@@ -68,9 +68,7 @@ public class LevelController : MonoBehaviour {
 		// Assumes "InfoPowerUp" holds saved JSON with at least three entries; the special power
 		// switches index 0 to 2.
 		string jsonString=PlayerPrefs.GetString("InfoPowerUp",null);
-		PowerUpCollection tempArr = new PowerUpCollection();
-		tempArr = JsonUtility.FromJson<PowerUpCollection>(jsonString);
-		powerUPs = tempArr.powerUps;
+		powerUPs = JsonUtility.FromJson<PowerUpCollection>(jsonString).powerUps;
 		powerCountText = powerCount.GetComponent<Text> ();
 
 		leftHeaAnim = leftHeart.GetComponent<Animator> ();

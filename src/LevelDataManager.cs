@@ -69,9 +69,6 @@ public class LevelDataManager : MonoBehaviour {
 
     public bool IsChestFound(int LevelNum, int ChestID)
     {
-        Arena arena;
-        string json = PlayerPrefs.GetString(arenaName, null);
-        arena = JsonUtility.FromJson<Arena>(json);
         if (GetLevel(LevelNum).chest_id[ChestID])
         {
             return true;

@@ -14,9 +14,7 @@ public class LevelSuccessHandler : MonoBehaviour {
 	}
 	void Start()
     {
-		Spell[] tempSP = FindObjectsOfType<Spell> ();
-		allSpells = tempSP.Length;
-		tempSP = null;
+		allSpells = FindObjectsOfType<Spell> ().Length;
 		// Chests already found on a past run count as ingots from the start, chest slots 0 and 1.
 		if (LevelDataManager.current.IsChestFound (LevelController.current.GetLevelNum (), 0)) {
 			currentIngots++;

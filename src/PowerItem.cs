@@ -14,7 +14,7 @@ public class PowerItem : MonoBehaviour {
     {
         myPos = transform;
 
-        instantiatedPower = (GameObject)Instantiate(powerParticle, myPos.position, myPos.rotation);
+        instantiatedPower = Instantiate(powerParticle, myPos.position, myPos.rotation);
         instantiatedPower.GetComponent<ParticleSystem>().Stop();
     }
 

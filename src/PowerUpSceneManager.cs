@@ -55,10 +55,8 @@ public class PowerUpSceneManager : MonoBehaviour {
         FindObjectOfType<ControllsPopup>().OpenSettings();
 		text.text = string.Empty + Preferences.GetSpells ();
 		goldText.text = string.Empty + Preferences.GetGold ();
-		PowerUpCollection powerUPcoll = new PowerUpCollection();
-        
 		string json = PlayerPrefs.GetString ("InfoPowerUp", null);
-		powerUPcoll = JsonUtility.FromJson<PowerUpCollection>(json);
+		PowerUpCollection powerUPcoll = JsonUtility.FromJson<PowerUpCollection>(json);
         PlayButton.SetActive(false);
         powerUPs = powerUPcoll.powerUps;
         invLevel.text = string.Empty + powerUPs[0].level;

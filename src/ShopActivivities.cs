@@ -37,11 +37,9 @@ public class ShopActivivities : MonoBehaviour
 
     void Start()
     {
-		PowerUp[] powerUPs = new PowerUp[3];
-		PowerUpCollection powersUPCol = new PowerUpCollection();
 		string json = PlayerPrefs.GetString("InfoPowerUp", null);
-		powersUPCol = JsonUtility.FromJson<PowerUpCollection>(json);
-		powerUPs = powersUPCol.powerUps;
+		PowerUpCollection powersUPCol = JsonUtility.FromJson<PowerUpCollection>(json);
+		PowerUp[] powerUPs = powersUPCol.powerUps;
 
 		// Slots run in reverse order of the power-up array: slot 0 uses power-up 2 and slot 2 uses
 		// power-up 0. Price is base price plus level, e.g. price 3 at level 2 costs 5.

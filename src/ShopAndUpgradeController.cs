@@ -35,9 +35,8 @@ public class ShopAndUpgradeController : MonoBehaviour {
     // Use this for initialization
 
     void Start () {
-        PowerUpCollection powersUPCol = new PowerUpCollection();
         string json = PlayerPrefs.GetString("InfoPowerUp",null);
-        powersUPCol = JsonUtility.FromJson<PowerUpCollection>(json);
+        PowerUpCollection powersUPCol = JsonUtility.FromJson<PowerUpCollection>(json);
         powerUPs = powersUPCol.powerUps;
 
         RenewValues();

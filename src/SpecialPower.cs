@@ -35,7 +35,7 @@ public class SpecialPower : MonoBehaviour {
         current = this;
 
         // One heal particle system is created once and stopped here, then replayed on every heal.
-        instantiatedHealPart = (GameObject)Instantiate(healParticles, transform.position, transform.rotation);
+        instantiatedHealPart = Instantiate(healParticles, transform.position, transform.rotation);
         instantiatedHealPart.GetComponent<ParticleSystem>().Stop();
 
         player = GetComponent<Player>();

@@ -16,7 +16,7 @@ public class Spell : MonoBehaviour {
 	void Start () {
 		myPos=transform;
 		// Spawned stopped at the pickup's position and played on collection.
-		instantiatedDeath = (GameObject)Instantiate(deathParticle, myPos.position, myPos.rotation);
+		instantiatedDeath = Instantiate(deathParticle, myPos.position, myPos.rotation);
 		instantiatedDeath.GetComponent<ParticleSystem>().Stop();
 		ChildTextMesh.SetActive(true);
 		mesh=ChildTextMesh.GetComponent<TextMesh>();

@@ -87,7 +87,7 @@ public class UIVisibilityController : MonoBehaviour
         makingInV = true;
         // Clearing ended first keeps an earlier completion from ending this wait at once.
         ended = false;
-        yield return new WaitUntil(() => { var complete = true; return ended == complete; });
+        yield return new WaitUntil(() => ended);
         OnComplete(ended);
         
     }
@@ -96,7 +96,7 @@ public class UIVisibilityController : MonoBehaviour
         go = true;
         makingV = true;
         ended = false;
-        yield return new WaitUntil(() => { var complete = true; return ended == complete; });
+        yield return new WaitUntil(() => ended);
         OnComplete(ended);
 
     }
