@@ -77,14 +77,14 @@ public class Level : MonoBehaviour {
         LevelStats nextLevelStat = null;
         // Preselects the furthest open stage: it is unfinished, its predecessor is finished and
         // its successor is not. Stage 30 has no successor to check.
-        if (LevelNumm < 30 && LevelNumm > 1)
+        if (LevelNumm < LevelDataManager.current.GetNumOfLeveles() && LevelNumm > 1)
         {
             nextLevelStat = LevelDataManager.current.GetLevel(LevelNumm + 1);
             if (!nextLevelStat.IsLevelFinished && previousLevelStat.IsLevelFinished && !levelStat.IsLevelFinished)
             {
                 ClickOnLevel();
             }
-        } else if (LevelNumm == 30)
+        } else if (LevelNumm == LevelDataManager.current.GetNumOfLeveles())
         {
             if (previousLevelStat.IsLevelFinished)
             {

@@ -26,7 +26,7 @@ public class LevelDataManager : MonoBehaviour {
 		}
     }
     /// <summary>
-    /// Must match the 30 records created in CreateAndInitAllData.
+    /// Must match the 30 records that FirstLaunchDataSupport creates.
     /// </summary>
     public int GetNumOfLeveles() {
         return 30;
@@ -118,7 +118,7 @@ public class LevelDataManager : MonoBehaviour {
         arena = JsonUtility.FromJson<Arena>(json);
         // Any parsed value is discarded and replaced by a blank 30-level arena.
         arena = new Arena();
-        arena.levels = new LevelStats[30];
+        arena.levels = new LevelStats[GetNumOfLeveles()];
         for (int i = 0; i < arena.levels.Length; i++)
         {
             arena.levels[i] = new LevelStats();

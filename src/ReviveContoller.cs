@@ -50,7 +50,7 @@ public class ReviveContoller : MonoBehaviour {
     private void Next(){
         LevelDataManager.current.MarkLevelAsFinished(LevelController.current.GetLevelNum());
         // After level 30 the game goes to the final cutscene instead of a numbered scene.
-        if (LevelController.current.GetLevelNum() < 30)
+        if (LevelController.current.GetLevelNum() < LevelDataManager.current.GetNumOfLeveles())
         {
             Time.timeScale = 1f;
             ButtonControle.current.Loadscene((LevelController.current.GetLevelNum() + 1) + "");
