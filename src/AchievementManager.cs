@@ -55,8 +55,8 @@ public class AchievementManager : MonoBehaviour {
         if (AchievementManager.current.achievements[1] != null)
         {
             // Pending events for slot 1 are folded into the item's count, then zeroed and saved
-            // below so they are never added twice. Example: currentNum 5 plus 3 pending gives 6+2?
-            // no, gives 8 and leaves 0 pending.
+            // below so they are never added twice. Example: currentNum 5 plus 3 pending gives 8 and
+            // leaves 0 pending.
             achievements[1].SetNewCurrentAmount(achievements[1].currentNum + registredEventsById.registredEvents[1]);
             registredEventsById.registredEvents[1] = 0;
         }

@@ -28,8 +28,7 @@ public class DeathMenuActivities : MonoBehaviour {
         // Pauses the game until CloseDeathMenu sets the time scale back to 1.
         Time.timeScale = 0;
 
-		// The bar width is the collected share; if the counts are integers the division truncates,
-		// so any partial share draws as 0.
+		// The bar width is the collected share.
 		spellBar.transform.localScale = new Vector3(LevelSuccessHandler.current.GetCurrentSpells() / LevelSuccessHandler.current.allSpells, 1.0f, 1.0f);
 		goldBar.transform.localScale = new Vector3(LevelSuccessHandler.current.GetCurrentIngots()/LevelSuccessHandler.current.allIngots, 1.0f, 1.0f);
 

@@ -72,8 +72,7 @@ public class PauseActivities : MonoBehaviour {
     }
 	
 	void CheckProgress(){
-		// If these counts are integers, the division truncates, so the bar stays at zero until
-		// everything is collected, for example 3/5 gives 0.
+		// The bar width is the collected share, for example 3/5 gives 0.6.
 		spellBar.transform.localScale = new Vector3 (LevelSuccessHandler.current.GetCurrentSpells () / LevelSuccessHandler.current.allSpells, 1, 1);
 		goldBar.transform.localScale = new Vector3 (LevelSuccessHandler.current.GetCurrentIngots () / LevelSuccessHandler.current.allIngots, 1, 1);
         spellCount.text = LevelSuccessHandler.current.GetCurrentSpells() + "/" + LevelSuccessHandler.current.allSpells;
